@@ -1,0 +1,63 @@
+using System;
+using PelraRo.Framework.DataAccess;
+using PelraRo.Framework.Common.Enum;
+
+namespace PelraRo.Framework.DataAccess
+{
+	public abstract class TransactionScope:ContextBoundObject
+	{
+		private ITransaction m_trans;
+		private bool m_ignoreTrans;
+		private bool m_isSyncTrnas;
+		
+		public TransactionScope()
+		{
+			m_trans=null;
+			m_ignoreTrans=false;
+			m_isSyncTrnas=false;
+		}
+
+		protected bool IsSuppressed
+		{
+			get{ return m_ignoreTrans; } 
+			set
+			{
+				if(!m_isSyncTrnas)
+					m_ignoreTrans=value;
+			}
+		}
+
+		public void SyncTrans(ITransaction trans)
+		{
+			m_isSyncTrnas=true;
+			m_ignoreTrans=true;
+			m_trans=trans;
+		}
+
+		protected ITransaction BeginTransaction()
+		{
+			return BeginTransaction(IsolationLevelEnum.ReadCommitted);
+		}
+
+		protected ITransaction BeginTransaction(IsolationLevelEnum level)
+		{
+			if(!m_ignoreTrans && m_trans==null)
+			{
+				m_trans=Factory.GetTransaction();
+				m_trans.BeginTransaction(level);
+			}
+			return m_trans;
+		}
+	
+		protected void Commit()
+		{
+			if(!m_ignoreTrans)
+				m_trans.Commit();
+		}
+
+		protected void Rollback()
+		{
+			m_trans.Rollback();
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using PelraRo.Framework.Common;
+using PelraRo.Framework.Common.Entity;
+using PelraRo.Framework.Common.Entities;
+using PelraRo.Framework.Common.Enum;
+using PelraRo.Framework.DataAccess;
+
+namespace PelraRo.Framework.Extension.Menu
+{
+	internal class MenuItemDAL:Access
+	{
+		internal MenuItemDAL()
+		{
+		}
+	}
+}

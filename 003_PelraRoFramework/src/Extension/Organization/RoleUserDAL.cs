@@ -1,0 +1,25 @@
+using PelraRo.Framework.Common;
+using PelraRo.Framework.Common.Entity;
+using PelraRo.Framework.Common.Entities;
+using PelraRo.Framework.Common.Component;
+using PelraRo.Framework.Common.Enum;
+using PelraRo.Framework.DataAccess;
+
+namespace PelraRo.Framework.Extension.Organization
+{
+	/// <summary>
+	/// Holds no code of its own. Data access comes from Access, using the RoleUserEntity mapping.
+	/// </summary>
+	internal class RoleUserDAL:Access
+	{
+
+		#region 构造和析构
+
+		public RoleUserDAL()
+		{
+		}
+
+		#endregion
+
+	}
+}

@@ -1,0 +1,17 @@
+using PelraRo.Framework.Common;
+using PelraRo.Framework.Common.Entity;
+using PelraRo.Framework.DataAccess;
+using System.Data.OracleClient;
+using PelraRo.Framework.Common.Enum;
+
+
+namespace  PelraRo.Framework.Extension.Privilege
+{
+	/// <summary>
+	/// 部门权限数据访问层
+	/// </summary>
+	internal class DeptPrivilegeDAL : Access
+	{
+	
+	}
+}

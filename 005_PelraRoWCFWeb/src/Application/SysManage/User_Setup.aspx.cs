@@ -1,0 +1,136 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using PelraRo.Framework.Web;
+using PelraRo.Framework.Common.Entity;
+using PelraRo.Framework.Common.Entities;
+using PelraRo.Framework.Common.Ado;
+using PelraRo.Framework.Common.Enum;
+using PelraRo.Framework.Extension.Organization;
+
+namespace PelraRo.WCF.Web.Application.SysManage
+{
+	public class UserSetup : WebPage
+	{
+		protected System.Web.UI.WebControls.Label lblInfo;
+		protected System.Web.UI.HtmlControls.HtmlInputText txtUserName;
+		protected System.Web.UI.HtmlControls.HtmlInputText txtDeptName;
+		protected System.Web.UI.HtmlControls.HtmlInputButton btnQuery;
+		protected System.Web.UI.WebControls.Panel pnlBar;
+		protected PelraRo.WebControls.GridNavigator gridNav;
+		protected System.Web.UI.HtmlControls.HtmlInputButton btnDelete;
+		protected System.Web.UI.WebControls.DataGrid dgMain;
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			gridNav.PageIndexChanged +=new EventHandler(gridNav_PageIndexChanged);
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.btnQuery.ServerClick += new System.EventHandler(this.btnQuery_ServerClick);
+			this.btnDelete.ServerClick += new System.EventHandler(this.btnDelete_ServerClick);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		private void btnQuery_ServerClick(object sender, System.EventArgs e)
+		{
+			UserBLL bll=new UserBLL();
+			int rowCount = bll.GetUsersCount(GetQuery());
+			gridNav.Navigate(rowCount);
+		}
+
+		/// <summary>
+		/// 导航事件
+		/// </summary>
+		private void gridNav_PageIndexChanged(object sender, System.EventArgs e)
+		{
+			DataTable dt = GetData();
+			if (dt != null && dt.Rows.Count>0)
+			{
+				lblInfo.Text = "";
+				this.pnlBar.Visible = true;
+				this.dgMain.Visible = true;
+				this.dgMain.DataSource = dt;
+				this.dgMain.DataBind();	
+			} else
+			{
+				lblInfo.Text = "未找到记录！";
+				this.pnlBar.Visible = false;
+				this.dgMain.Visible = false;
+			}
+		}
+
+		private DataTable GetData()
+		{
+			UserBLL bll = new UserBLL();
+			DataTable dt = bll.GetUsers(this.GetQuery());
+			return dt;
+		}
+
+		/// <summary>
+		/// 获取查询条件
+		/// </summary>
+		private QueryEntity GetQuery()
+		{
+			QueryEntity entity = new QueryEntity(gridNav.PageIndex,gridNav.PageSize);
+			QueryWhereEntity whereEntity ;
+			if (this.txtUserName.Value.Length>0)
+			{
+				whereEntity = new QueryWhereEntity();
+				whereEntity.FieldName ="u.user_name";
+				whereEntity.CompareType = PelraRo.Framework.Common.Enum.CompareTypeEnum.Like;
+				whereEntity.FieldValue = this.txtUserName.Value;
+				whereEntity.DataType= DataTypeEnum.String;
+				entity.WhereEntities.Add(whereEntity); 
+			} 
+			if (this.txtDeptName.Value.Length>0)
+			{
+				whereEntity = new QueryWhereEntity();
+				whereEntity.FieldName ="d.dept_name";
+				whereEntity.CompareType = PelraRo.Framework.Common.Enum.CompareTypeEnum.Like;
+				whereEntity.FieldValue = this.txtDeptName.Value;
+				whereEntity.DataType= DataTypeEnum.String;
+				entity.WhereEntities.Add(whereEntity); 
+			}
+
+			return entity;
+		}
+
+		/// <summary>
+		/// 删除数据
+		/// </summary>
+		private void btnDelete_ServerClick(object sender, System.EventArgs e)
+		{
+			string _id = Request.Form["chkSelect"];
+			string[] id = _id == null ? new string[0] : _id.Split(',');
+			UserBLL bll = new UserBLL();
+			foreach (string item in id)
+			{
+				bll.Delete(item);
+			
+			}
+			btnQuery_ServerClick(sender, e);
+		}
+	}
+}
