@@ -41,6 +41,10 @@ namespace PelraRo.Framework.DataAccess
 		DataTable GetDataTable(string sql, int pageIndex, int pageSize);
 		// 4
 		DataTable GetDataTable(string sql, CommandTypeEnum cmdType, int pageIndex, int pageSize);
+		// 5
+		DataTable GetDataTable(string sql, ref ParameterEntities parameters);
+		// 6
+		DataTable GetDataTable(string sql, ref ParameterEntities parameters, int pageIndex, int pageSize);
 		#endregion
 	}
 }

@@ -114,7 +114,7 @@ namespace PelraRo.Framework.DataAccess
                     op.ParameterName = parameter.ParameterName;
                     op.Direction = Converter.GetParameterDirection(parameter.ParameterDirection);
                     // With the Default type, the provider infers OracleType from the value.
-                    if(parameter.ParameterType != ParameterTypeEnum.Default)
+                    if(parameter.ParameterType != DataTypeEnum.Default)
                         op.OracleType = Converter.GetOracleParameterType(parameter.ParameterType);
                     op.Value = parameter.ParameterValue;
                     cmd.Parameters.Add(op);
@@ -211,7 +211,7 @@ namespace PelraRo.Framework.DataAccess
                     op = new OracleParameter();
                     op.ParameterName = parameter.ParameterName;
                     op.Direction = Converter.GetParameterDirection(parameter.ParameterDirection);
-                    if (parameter.ParameterType != ParameterTypeEnum.Default)
+                    if (parameter.ParameterType != DataTypeEnum.Default)
                         op.OracleType = Converter.GetOracleParameterType(parameter.ParameterType);
                     op.Value = parameter.ParameterValue;
                     cmd.Parameters.Add(op);
@@ -257,6 +257,18 @@ namespace PelraRo.Framework.DataAccess
 
         public DataTable GetDataTable(string sql, CommandTypeEnum cmdType)
         {
+            ParameterEntities parameters = new ParameterEntities();
+
+            return GetDataTable(sql, cmdType, ref parameters);
+        }
+
+        public DataTable GetDataTable(string sql, ref ParameterEntities parameters)
+        {
+            return GetDataTable(sql, CommandTypeEnum.Text, ref parameters);
+        }
+
+        private DataTable GetDataTable(string sql, CommandTypeEnum cmdType, ref ParameterEntities parameters)
+        {
             bool isTrans = false;
             DataTable table = new DataTable();
             OracleDataAdapter adapter = null;
@@ -282,6 +294,16 @@ namespace PelraRo.Framework.DataAccess
 
                 cmd.CommandText = sql;
                 cmd.CommandType = Converter.GetCommandType(cmdType);
+
+                foreach (ParameterEntity parameter in parameters)
+                {
+                    OracleParameter op = new OracleParameter();
+                    op.ParameterName = parameter.ParameterName;
+                    if (parameter.ParameterType != DataTypeEnum.Default)
+                        op.OracleType = Converter.GetOracleParameterType(parameter.ParameterType);
+                    op.Value = parameter.ParameterValue;
+                    cmd.Parameters.Add(op);
+                }
 
                 adapter = new OracleDataAdapter();
                 adapter.SelectCommand = cmd;
@@ -317,6 +339,13 @@ namespace PelraRo.Framework.DataAccess
         //oracle分页
         public DataTable GetDataTable(string sql, int pageIndex, int pageSize)
         {
+            ParameterEntities parameters = new ParameterEntities();
+
+            return GetDataTable(sql, ref parameters, pageIndex, pageSize);
+        }
+
+        public DataTable GetDataTable(string sql, ref ParameterEntities parameters, int pageIndex, int pageSize)
+        {
             // Page numbers start at 1, so rows 1..N of the inner query are skipped before the
             // page. Example: pageIndex 3, pageSize 10 gives index1 20 and index2 30, keeping
             // ROWNUM 21 through 30. A pageIndex of 0 or less makes index1 negative.
@@ -338,7 +367,7 @@ namespace PelraRo.Framework.DataAccess
             // The caller's query text is placed into the wrapper verbatim, so it must be a
             // complete SELECT with its own ORDER BY if the page order matters.
             sql = string.Format(strSql, sql, index2,index1);
-            return this.GetDataTable(sql, CommandTypeEnum.Text);
+            return this.GetDataTable(sql, CommandTypeEnum.Text, ref parameters);
         }
 
         public DataTable GetDataTable(string sql, CommandTypeEnum cmdType, int pageIndex, int pageSize)

@@ -115,7 +115,7 @@ namespace PelraRo.Framework.DataAccess {
 					sqlPara.Direction = Converter.GetParameterDirection(para.ParameterDirection);
 					// With Undefined, SqlDbType is left unset and SqlClient infers the type from
 					// the value.
-					if(para.ParameterType != ParameterTypeEnum.Undefined)
+					if(para.ParameterType != DataTypeEnum.Default)
 						sqlPara.SqlDbType = Converter.GetSqlDbParameterType(para.ParameterType);
 					sqlPara.Value = para.ParameterValue;
 					sqlCmd.Parameters.Add(sqlPara);
@@ -211,7 +211,7 @@ namespace PelraRo.Framework.DataAccess {
 					sqlPara = new SqlParameter();
 					sqlPara.ParameterName = para.ParameterName;
 					sqlPara.Direction = Converter.GetParameterDirection(para.ParameterDirection);
-					if(para.ParameterType != ParameterTypeEnum.Undefined)
+					if(para.ParameterType != DataTypeEnum.Default)
 						sqlPara.SqlDbType = Converter.GetSqlDbParameterType(para.ParameterType);
 					sqlPara.Value = para.ParameterValue;
 					sqlCmd.Parameters.Add(sqlPara);
@@ -256,6 +256,18 @@ namespace PelraRo.Framework.DataAccess {
 		/// 取当前SQL的数据集
 		/// </summary>
 		public DataTable GetDataTable(string sql,CommandTypeEnum cmdType) {
+			ParameterEntities parameters = new ParameterEntities();
+			return GetDataTable(sql, cmdType, ref parameters);
+		}
+
+		/// <summary>
+		/// 取当前SQL的数据集,命令参数
+		/// </summary>
+		public DataTable GetDataTable(string sql,ref ParameterEntities parameters) {
+			return GetDataTable(sql, CommandTypeEnum.Text, ref parameters);
+		}
+
+		private DataTable GetDataTable(string sql,CommandTypeEnum cmdType,ref ParameterEntities parameters) {
 			bool isTransaction = false;
 			DataTable tableAnswer = new DataTable();
 			SqlDataAdapter adapter = null;
@@ -273,6 +285,7 @@ namespace PelraRo.Framework.DataAccess {
 				}
 				sqlCmd.CommandText = sql;
 				sqlCmd.CommandType = Converter.GetCommandType(cmdType);
+				AddParameters(sqlCmd, parameters);
 				adapter = new SqlDataAdapter();
 				adapter.SelectCommand = sqlCmd;
 				adapter.Fill(tableAnswer);
@@ -311,6 +324,18 @@ namespace PelraRo.Framework.DataAccess {
 		/// 取当前SQL的数据集
 		/// </summary>
 		public DataTable GetDataTable(string sql,CommandTypeEnum cmdType,Int32 pageIndex,Int32 pageSize) {
+			ParameterEntities parameters = new ParameterEntities();
+			return GetDataTable(sql, cmdType, ref parameters, pageIndex, pageSize);
+		}
+
+		/// <summary>
+		/// 取当前SQL的数据集,命令参数
+		/// </summary>
+		public DataTable GetDataTable(string sql,ref ParameterEntities parameters,Int32 pageIndex,Int32 pageSize) {
+			return GetDataTable(sql, CommandTypeEnum.Text, ref parameters, pageIndex, pageSize);
+		}
+
+		private DataTable GetDataTable(string sql,CommandTypeEnum cmdType,ref ParameterEntities parameters,Int32 pageIndex,Int32 pageSize) {
 			System.Data.DataTable tableAnswer = new System.Data.DataTable();
 			int startRow = 0;
 			int endRow = 0;
@@ -338,6 +363,7 @@ namespace PelraRo.Framework.DataAccess {
 				}
 				sqlCmd.CommandText = sql;
 				sqlCmd.CommandType = Converter.GetCommandType(cmdType);
+				AddParameters(sqlCmd, parameters);
 				sqlReader = sqlCmd.ExecuteReader();
 				// Columns are built from the reader's schema, so the table keeps the column names
 				// and types even when the page has no rows.
@@ -388,6 +414,20 @@ namespace PelraRo.Framework.DataAccess {
 		#endregion
 
 		#endregion
+
+		/// <summary>
+		/// 把输入参数加到命令中
+		/// </summary>
+		private static void AddParameters(SqlCommand sqlCmd, ParameterEntities parameters) {
+			foreach(ParameterEntity para in parameters) {
+				SqlParameter sqlPara = new SqlParameter();
+				sqlPara.ParameterName = para.ParameterName;
+				if(para.ParameterType != DataTypeEnum.Default)
+					sqlPara.SqlDbType = Converter.GetSqlDbParameterType(para.ParameterType);
+				sqlPara.Value = para.ParameterValue;
+				sqlCmd.Parameters.Add(sqlPara);
+			}
+		}
 
 		#region 事务处理
 		/// <summary>

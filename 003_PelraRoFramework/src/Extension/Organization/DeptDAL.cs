@@ -3,6 +3,7 @@ using System.Data;
 using PelraRo.Framework.DataAccess;
 using PelraRo.Framework.Common;
 using PelraRo.Framework.Common.Entity;
+using PelraRo.Framework.Common.Entities;
 
 namespace PelraRo.Framework.Extension.Organization
 {
@@ -38,17 +39,19 @@ namespace PelraRo.Framework.Extension.Organization
 		internal DataTable GetDepts(QueryEntity query)
 		{
 			BaseEntity entity=new DeptEntity();
-			string sql=SQL_GetDepts+SqlBuilder.BuildSqlWhere(entity,query);
+			ParameterEntities parameters=new ParameterEntities();
+			string sql=SQL_GetDepts+SqlBuilder.BuildSqlWhere(entity,query,parameters);
 			
-			return DB.GetDataTable(sql);
+			return GetDataTable(sql,parameters,query);
 		}
 
 		internal int GetDeptsCount(QueryEntity query)
 		{
 			BaseEntity entity=new DeptEntity();
-			string sql=SQL_GetDepts+SqlBuilder.BuildSqlWhere(entity,query);
+			ParameterEntities parameters=new ParameterEntities();
+			string sql=SQL_GetDepts+SqlBuilder.BuildSqlWhere(entity,query,parameters);
 			
-			return Convert.ToInt32(DB.ExecuteScalar(SqlBuilder.BuildSqlCount(sql)));
+			return Convert.ToInt32(DB.ExecuteScalar(SqlBuilder.BuildSqlCount(sql),ref parameters));
 		}
 	}
 }

@@ -4,7 +4,6 @@ namespace PelraRo.Framework.Extension.Organization
 	using PelraRo.Framework.Common;
 	using PelraRo.Framework.Common.Entity;
 	using PelraRo.Framework.Common.Entities;
-	using PelraRo.Framework.Common.Component;
 	using PelraRo.Framework.Common.Enum;
 	using PelraRo.Framework.DataAccess;
 

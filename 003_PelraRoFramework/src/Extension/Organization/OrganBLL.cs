@@ -3,7 +3,6 @@ using System.Data;
 using PelraRo.Framework.Common;
 using PelraRo.Framework.Common.Entity;
 using PelraRo.Framework.Common.Entities;
-using PelraRo.Framework.Common.Component;
 using PelraRo.Framework.Common.Enum;
 using PelraRo.Framework.DataAccess;
 

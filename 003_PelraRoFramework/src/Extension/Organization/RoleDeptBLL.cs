@@ -2,7 +2,6 @@ using System;
 using PelraRo.Framework.Common;
 using PelraRo.Framework.Common.Entity;
 using PelraRo.Framework.Common.Entities;
-using PelraRo.Framework.Common.Component;
 using PelraRo.Framework.Common.Enum;
 using PelraRo.Framework.DataAccess;
 

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using PelraRo.Framework.Common;
 using PelraRo.Framework.Common.Entity;
+using PelraRo.Framework.Common.Entities;
 using PelraRo.Framework.DataAccess;
 using System.Data.OracleClient;
 using PelraRo.Framework.Common.Enum;
@@ -34,9 +35,10 @@ namespace  PelraRo.Framework.Extension.Organization
 								 ON d.dept_id = du.dept_id) 
 								 ON o.organ_id = d.organ_id";
 			
-			string stradd = SqlBuilder.BuildSqlWhere(query);
+			ParameterEntities parameters = new ParameterEntities();
+			string stradd = SqlBuilder.BuildSqlWhere(query, parameters);
 			
-			return DB.GetDataTable(SQL_GetUsers+stradd,query.PageIndex,query.PageSize);
+			return GetDataTable(SQL_GetUsers+stradd,parameters,query);
 		}
 		#endregion
 		#region 查询用户登录名称的总数
@@ -58,9 +60,10 @@ namespace  PelraRo.Framework.Extension.Organization
 								 ON u.user_id = du.user_id) 
 								 ON d.dept_id = du.dept_id) 
 								 ON o.organ_id = d.organ_id";
-			string select = SQL_GetUsersCount + SqlBuilder.BuildSqlWhere(query);
+			ParameterEntities parameters = new ParameterEntities();
+			string select = SQL_GetUsersCount + SqlBuilder.BuildSqlWhere(query, parameters);
 			string sqlRowCount = SqlBuilder.BuildSqlCount(select);
-			return Convert.ToInt32(DB.ExecuteScalar(sqlRowCount));
+			return Convert.ToInt32(DB.ExecuteScalar(sqlRowCount, ref parameters));
 		}
 		#endregion
 	}

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using PelraRo.Framework.Web;
 using PelraRo.Framework.Common.Entity;
 using PelraRo.Framework.Common.Entities;
-using PelraRo.Framework.Common.Ado;
 using PelraRo.Framework.Extension.Organization;
 
 namespace PelraRo.WCF.Web.Application.SysManage
@@ -73,7 +72,7 @@ namespace PelraRo.WCF.Web.Application.SysManage
 		  if (this.txtDeptName.Value.Length>0)
 		  {
 			whereEntity = new QueryWhereEntity();
-			whereEntity.FieldName ="DeptName";
+			whereEntity.FieldName ="p.dept_name";
 			whereEntity.CompareType = PelraRo.Framework.Common.Enum.CompareTypeEnum.Like;
 			whereEntity.FieldValue = this.txtDeptName.Value;
 			entity.WhereEntities.Add(whereEntity); 
