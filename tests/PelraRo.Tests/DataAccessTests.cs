@@ -1,0 +1,392 @@
+using System;
+using System.Data;
+using PelraRo.Framework.Common;
+using PelraRo.Framework.Common.Entity;
+using PelraRo.Framework.Common.Enum;
+using PelraRo.Framework.DataAccess;
+using PelraRo.Framework.Extension.Menu;
+using PelraRo.Framework.Extension.Organization;
+using PelraRo.Framework.Extension.Privilege;
+using Xunit;
+
+namespace PelraRo.Tests
+{
+	/// <summary>
+	/// The Extension BLLs through the Access DAL base, against the database stand-in (stubs/db).
+	/// </summary>
+	public class DataAccessTests
+	{
+		private static string NewName()
+		{
+			return "t" + Guid.NewGuid().ToString("N").Substring(0, 10);
+		}
+
+		private static QueryEntity Where(string field, CompareTypeEnum compare, object value)
+		{
+			QueryEntity query = new QueryEntity();
+			query.BuildQueryWhere(field, compare, value);
+			return query;
+		}
+
+		private static string AddOrgan(string name, string desc)
+		{
+			OrganEntity organ = new OrganEntity();
+			organ.OrganName = name;
+			organ.OrganDesc = desc;
+			return new OrganBLL().Insert(organ);
+		}
+
+		private static string AddDept(string name, string organID, string parentID)
+		{
+			DeptEntity dept = new DeptEntity();
+			dept.DeptName = name;
+			dept.OrganID = organID;
+			dept.ParentID = parentID;
+			return new DeptBLL().Insert(dept);
+		}
+
+		private static string AddUser(string name, string deptID)
+		{
+			UserEntity user = new UserEntity();
+			user.UserName = name;
+			user.LoginName = name + "L";
+			user.LoginPassword = "pw";
+			return new UserBLL().Insert(user, deptID);
+		}
+
+		[Fact]
+		public void MenuBll_CrudAndGetMenusOrdered()
+		{
+			string prefix = NewName();
+			MenuBLL bll = new MenuBLL();
+			MenuEntity second = new MenuEntity();
+			second.MenuText = prefix + "b";
+			second.MenuOrder = 2;
+			string secondID = bll.Insert(second);
+			MenuEntity first = new MenuEntity();
+			first.MenuText = prefix + "a";
+			first.MenuOrder = 1;
+			string firstID = new MenuBLL().Insert(first);
+
+			MenuEntities menus = new MenuBLL().GetMenus();
+			int firstAt = -1, secondAt = -1;
+			for (int i = 0; i < menus.Count; i++)
+			{
+				if (menus[i].MenuID == firstID) firstAt = i;
+				if (menus[i].MenuID == secondID) secondAt = i;
+			}
+			Assert.True(firstAt >= 0 && firstAt < secondAt);
+
+			QueryEntity query = Where("MenuText", CompareTypeEnum.Like, prefix);
+			Assert.Equal(2, new MenuBLL().GetEntitiesCount(query));
+			Assert.Equal(2, new MenuBLL().GetEntities(query).Count);
+
+			MenuEntity read = new MenuBLL().GetEntity(firstID);
+			read.MenuUrl = "x.aspx";
+			new MenuBLL().Update(read);
+			Assert.Equal("x.aspx", new MenuBLL().GetEntity(firstID).MenuUrl);
+
+			new MenuBLL().Delete(firstID);
+			Assert.Null(new MenuBLL().GetEntity(firstID).MenuText);
+			new MenuBLL().Delete(query);
+			Assert.Equal(0, new MenuBLL().GetEntitiesCount(query));
+		}
+
+		[Fact]
+		public void MenuItemBll_GetMenuItemsBringsTheMenuTextThroughItsRelation()
+		{
+			MenuEntity menu = new MenuEntity();
+			menu.MenuText = NewName();
+			string menuID = new MenuBLL().Insert(menu);
+			foreach (int order in new int[] { 2, 1 })
+			{
+				MenuItemEntity item = new MenuItemEntity();
+				item.MenuID = menuID;
+				item.MenuItemText = "item" + order;
+				item.MenuItemOrder = order;
+				new MenuItemBLL().Insert(item);
+			}
+
+			MenuItemEntities items = new MenuItemBLL().GetMenuItems(menuID);
+			Assert.Equal(2, items.Count);
+			Assert.Equal("item1", items[0].MenuItemText);
+			Assert.Equal(menu.MenuText, items[1].MenuText);
+
+			MenuItemEntity read = new MenuItemBLL().GetEntity(items[0].MenuItemID);
+			Assert.Equal(menu.MenuText, read.MenuText);
+			read.MenuItemText = "renamed";
+			new MenuItemBLL().Update(read);
+			QueryEntity query = Where("MenuID", CompareTypeEnum.Equal, menuID);
+			Assert.Equal("renamed", new MenuItemBLL().GetEntity(read.MenuItemID).MenuItemText);
+			new MenuItemBLL().Delete(read.MenuItemID);
+			Assert.Equal(1, new MenuItemBLL().GetEntitiesCount(query));
+			new MenuItemBLL().Delete(query);
+			Assert.Equal(0, new MenuItemBLL().GetEntities(query).Count);
+			new MenuBLL().Delete(menuID);
+		}
+
+		[Fact]
+		public void OrganBll_NamesAreUnique()
+		{
+			string name = NewName();
+			string id = AddOrgan(name, "d");
+			Error err = Assert.Throws<Error>(() => AddOrgan(name, "again"));
+			Assert.Equal(ErrorTypeEnum.BusinessError, err.ErrorType);
+			Assert.Equal(1, new OrganBLL().GetEntitiesCount(Where("OrganName", CompareTypeEnum.Equal, name)));
+
+			string otherID = AddOrgan(NewName(), "d");
+			OrganEntity other = new OrganBLL().GetEntity(otherID);
+			other.OrganName = name;
+			Assert.Throws<Error>(() => new OrganBLL().Update(other));
+
+			OrganEntity organ = new OrganBLL().GetEntity(id);
+			organ.OrganDesc = "changed";
+			new OrganBLL().Update(organ);
+			Assert.Equal("changed", new OrganBLL().GetEntity(id).OrganDesc);
+			new OrganBLL().Delete(id);
+			new OrganBLL().Delete(otherID);
+			Assert.Null(new OrganBLL().GetEntity(id).OrganName);
+		}
+
+		[Fact]
+		public void DeptBll_GetDeptAndGetDeptsBringOrganAndParentNamesPageByPage()
+		{
+			string organName = NewName();
+			string organID = AddOrgan(organName, "");
+			string prefix = NewName();
+			string parentID = AddDept(prefix + "parent", organID, "");
+			string childID = AddDept(prefix + "child", organID, parentID);
+
+			DeptEntity child = new DeptBLL().GetDept(childID);
+			Assert.Equal(prefix + "parent", child.ParentName);
+			Assert.Equal(organName, child.OrganName);
+
+			// The list pages name their own query's column, as UserSetup does.
+			QueryEntity query = new QueryEntity(1, 1);
+			query.BuildQueryWhere("p.dept_name", CompareTypeEnum.Like, prefix);
+			Assert.Equal(2, new DeptBLL().GetDeptsCount(query));
+			DeptEntities page = new DeptBLL().GetDepts(query);
+			Assert.Equal(1, page.Count);
+			query.PageIndex = 2;
+			Assert.NotEqual(page[0].DeptID, new DeptBLL().GetDepts(query)[0].DeptID);
+
+			DeptEntity read = new DeptBLL().GetEntity(childID);
+			read.DeptDesc = "desc";
+			new DeptBLL().Update(read);
+			Assert.Equal("desc", new DeptBLL().GetEntity(childID).DeptDesc);
+			new DeptBLL().Delete(childID);
+			new DeptBLL().Delete(Where("DeptID", CompareTypeEnum.Equal, parentID));
+			Assert.Equal(0, new DeptBLL().GetEntitiesCount(Where("DeptName", CompareTypeEnum.Like, prefix)));
+			new OrganBLL().Delete(organID);
+		}
+
+		[Fact]
+		public void UserBll_InsertLinksTheDeptInOneTransactionAndKeepsNamesUnique()
+		{
+			string deptName = NewName();
+			string deptID = AddDept(deptName, AddOrgan(NewName(), ""), "");
+			string name = NewName();
+			string userID = AddUser(name, deptID);
+
+			// A query made without paging, as UserModify makes it, reads the user.
+			QueryEntity byID = Where("u.user_id", CompareTypeEnum.Equal, userID);
+			DataTable users = new UserBLL().GetUsers(byID);
+			Assert.Equal(1, users.Rows.Count);
+			Assert.Equal(deptName, users.Rows[0]["DeptName"]);
+			Assert.Equal(1, new UserBLL().GetUsersCount(byID));
+
+			Error err = Assert.Throws<Error>(() => AddUser(name, deptID));
+			Assert.Equal(ErrorTypeEnum.BusinessError, err.ErrorType);
+			UserEntity sameLogin = new UserEntity();
+			sameLogin.UserName = NewName();
+			sameLogin.LoginName = name + "L";
+			Assert.Throws<Error>(() => new UserBLL().Insert(sameLogin, deptID));
+
+			// A failing dept link (no dept key) rolls the user back too.
+			string orphan = NewName();
+			err = Assert.Throws<Error>(() => AddUser(orphan, null));
+			Assert.Equal(ErrorTypeEnum.TechError, err.ErrorType);
+			Assert.Equal(0, new UserBLL().GetEntitiesCount(Where("UserName", CompareTypeEnum.Equal, orphan)));
+
+			UserEntity user = new UserBLL().GetEntity(userID);
+			user.LoginPassword = "new";
+			new UserBLL().Update(user);
+			Assert.Equal("new", new UserBLL().GetEntity(userID).LoginPassword);
+			new DeptUserBLL().Delete(Where("UserID", CompareTypeEnum.Equal, userID));
+			new UserBLL().Delete(userID);
+			Assert.Equal(0, new UserBLL().GetEntities(Where("UserID", CompareTypeEnum.Equal, userID)).Count);
+		}
+
+		[Fact]
+		public void VisitLogAndAuthBlls_Crud()
+		{
+			string name = NewName();
+			string userID = AddUser(name, AddDept(NewName(), AddOrgan(NewName(), ""), ""));
+			VisitLogEntity log = new VisitLogEntity();
+			log.UserID = userID;
+			log.VisitLogDate = new DateTime(2026, 1, 2, 3, 4, 5);
+			log.VisitLogPage = "Organ_Setup.aspx";
+			string logID = new VisitLogBLL().Insert(log);
+			VisitLogEntity read = new VisitLogBLL().GetEntity(logID);
+			Assert.Equal(name, read.UserName);
+			Assert.Equal(log.VisitLogDate, read.VisitLogDate);
+			QueryEntity byUser = Where("UserID", CompareTypeEnum.Equal, userID);
+			Assert.Equal(name, new VisitLogBLL().GetEntities(byUser)[0].UserName);
+			read.Remark = "seen";
+			new VisitLogBLL().Update(read);
+			Assert.Equal("seen", new VisitLogBLL().GetEntity(logID).Remark);
+			new VisitLogBLL().Delete(logID);
+			Assert.Equal(0, new VisitLogBLL().GetEntitiesCount(byUser));
+
+			// The column named key needs quoting.
+			AuthEntity auth = new AuthEntity();
+			auth.Key = NewName();
+			auth.Times = 3;
+			string authID = new AuthBLL().Insert(auth);
+			AuthEntity readAuth = new AuthBLL().GetEntity(authID);
+			Assert.Equal(3, readAuth.Times);
+			QueryEntity byKey = Where("Key", CompareTypeEnum.Equal, auth.Key);
+			Assert.Equal(1, new AuthBLL().GetEntities(byKey).Count);
+			readAuth.Times = 4;
+			new AuthBLL().Update(readAuth);
+			Assert.Equal(4, new AuthBLL().GetEntity(authID).Times);
+			new AuthBLL().Delete(authID);
+			Assert.Equal(0, new AuthBLL().GetEntitiesCount(byKey));
+		}
+
+		[Fact]
+		public void RoleAndPrivilegeBlls_CrudWithTheirLinks()
+		{
+			RoleEntity role = new RoleEntity();
+			role.RoleName = NewName();
+			string roleID = new RoleBLL().Insert(role);
+			PrivilegeEntity privilege = new PrivilegeEntity();
+			privilege.PrivilegeName = NewName();
+			privilege.MenuItemID = 7;
+			string privilegeID = new PrivilegeBLL().Insert(privilege);
+			Assert.Equal(7, new PrivilegeBLL().GetEntity(privilegeID).MenuItemID);
+			role = new RoleBLL().GetEntity(roleID);
+			role.RoleDesc = "desc";
+			new RoleBLL().Update(role);
+			Assert.Equal("desc", new RoleBLL().GetEntity(roleID).RoleDesc);
+
+			string other = NewName();
+			RoleDeptEntity roleDept = new RoleDeptEntity();
+			roleDept.RoleID = roleID; roleDept.DeptID = other;
+			new RoleDeptBLL().Insert(roleDept);
+			RoleUserEntity roleUser = new RoleUserEntity();
+			roleUser.RoleID = roleID; roleUser.UserID = other;
+			new RoleUserBLL().Insert(roleUser);
+			RolePrivilegeEntity rolePrivilege = new RolePrivilegeEntity();
+			rolePrivilege.RoleID = roleID; rolePrivilege.PrivilegeID = privilegeID;
+			new RolePrivilegeBLL().Insert(rolePrivilege);
+			DeptPrivilegeEntity deptPrivilege = new DeptPrivilegeEntity();
+			deptPrivilege.DeptID = other; deptPrivilege.PrivilegeID = privilegeID;
+			new DeptPrivilegeBLL().Insert(deptPrivilege);
+			UserPrivilegeEntity userPrivilege = new UserPrivilegeEntity();
+			userPrivilege.UserID = other; userPrivilege.PrivilegeID = privilegeID;
+			new UserPrivilegeBLL().Insert(userPrivilege);
+
+			QueryEntity byRole = Where("RoleID", CompareTypeEnum.Equal, roleID);
+			QueryEntity byPrivilege = Where("PrivilegeID", CompareTypeEnum.Equal, privilegeID);
+			Assert.Equal(1, new RoleDeptBLL().GetEntitiesCount(byRole));
+			Assert.Equal(other, new RoleUserBLL().GetEntities(byRole)[0].UserID);
+			Assert.Equal(1, new RolePrivilegeBLL().GetEntitiesCount(byRole));
+			Assert.Equal(other, new DeptPrivilegeBLL().GetEntities(byPrivilege)[0].DeptID);
+			Assert.Equal(1, new UserPrivilegeBLL().GetEntitiesCount(byPrivilege));
+
+			RoleDeptEntity moved = new RoleDeptEntity();
+			moved.RoleID = roleID; moved.DeptID = "moved";
+			new RoleDeptBLL().Update(moved, byRole);
+			Assert.Equal("moved", new RoleDeptBLL().GetEntities(byRole)[0].DeptID);
+
+			new RoleDeptBLL().Delete(byRole);
+			new RoleUserBLL().Delete(byRole);
+			new RolePrivilegeBLL().Delete(byRole);
+			new DeptPrivilegeBLL().Delete(byPrivilege);
+			new UserPrivilegeBLL().Delete(byPrivilege);
+			new PrivilegeBLL().Delete(privilegeID);
+			new RoleBLL().Delete(roleID);
+			Assert.Equal(0, new RoleUserBLL().GetEntitiesCount(byRole) + new UserPrivilegeBLL().GetEntitiesCount(byPrivilege) + new RoleBLL().GetEntitiesCount(Where("RoleID", CompareTypeEnum.Equal, roleID)));
+		}
+
+		[Fact]
+		public void SharedTransaction_IsCommittedOrRolledBackWholeThroughSyncTrans()
+		{
+			foreach (bool commit in new bool[] { false, true })
+			{
+				string organName = NewName();
+				Transaction tran = new Transaction();
+				ITransaction trans = tran.BeginTransaction();
+				OrganBLL organs = new OrganBLL();
+				organs.SyncTrans(trans);
+				OrganEntity organ = new OrganEntity();
+				organ.OrganName = organName;
+				string organID = organs.Insert(organ);
+				DeptBLL depts = new DeptBLL();
+				depts.SyncTrans(trans);
+				DeptEntity dept = new DeptEntity();
+				dept.DeptName = organName;
+				dept.OrganID = organID;
+				depts.Insert(dept);
+				if (commit)
+					tran.Commit();
+				else
+					tran.Rollback();
+				int expected = commit ? 1 : 0;
+				Assert.Equal(expected, new OrganBLL().GetEntitiesCount(Where("OrganName", CompareTypeEnum.Equal, organName)));
+				Assert.Equal(expected, new DeptBLL().GetEntitiesCount(Where("DeptName", CompareTypeEnum.Equal, organName)));
+			}
+		}
+
+		[Fact]
+		public void QueryBuilder_EveryCompareTypeOrBracketsGroupOrderAndPaging()
+		{
+			string prefix = NewName();
+			AddOrgan(prefix + "a", "x");
+			AddOrgan(prefix + "b", "x");
+			AddOrgan(prefix + "c", null);
+
+			Func<CompareTypeEnum, object, int> count = (compare, value) =>
+			{
+				QueryEntity query = Where("OrganName", CompareTypeEnum.Like, prefix);
+				query.BuildQueryWhere(compare == CompareTypeEnum.Empty ? "OrganDesc" : "OrganName", compare, value);
+				return new OrganBLL().GetEntitiesCount(query);
+			};
+			Assert.Equal(1, count(CompareTypeEnum.Equal, prefix + "b"));
+			Assert.Equal(2, count(CompareTypeEnum.NotEqual, prefix + "b"));
+			Assert.Equal(1, count(CompareTypeEnum.MoreThan, prefix + "b"));
+			Assert.Equal(2, count(CompareTypeEnum.MoreThanEqual, prefix + "b"));
+			Assert.Equal(1, count(CompareTypeEnum.LessThan, prefix + "b"));
+			Assert.Equal(2, count(CompareTypeEnum.LessThanEqual, prefix + "b"));
+			Assert.Equal(1, count(CompareTypeEnum.Like, "c"));
+			Assert.Equal(2, count(CompareTypeEnum.In, prefix + "a," + prefix + "c"));
+			Assert.Equal(2, count(CompareTypeEnum.NotIn, new string[] { prefix + "a" }));
+			Assert.Equal(1, count(CompareTypeEnum.Empty, null));
+
+			// prefix AND (a OR c): without the brackets the OR would take a alone.
+			QueryEntity either = Where("OrganName", CompareTypeEnum.Like, prefix);
+			either.BuildQueryWhere("OrganName", CompareTypeEnum.Equal, prefix + "a");
+			either.BuildQueryWhere("OrganName", CompareTypeEnum.Equal, prefix + "c", LogicTypeEnum.Or);
+			either.WhereEntities[1].BracketType = BracketTypeEnum.LeftBracket;
+			either.WhereEntities[2].BracketType = BracketTypeEnum.RightBracket;
+			either.BuildQueryOrder("OrganName", OrderTypeEnum.Des);
+			OrganEntities found = new OrganBLL().GetEntities(either);
+			Assert.Equal(2, found.Count);
+			Assert.Equal(prefix + "c", found[0].OrganName);
+
+			QueryEntity paged = Where("OrganName", CompareTypeEnum.Like, prefix);
+			paged.BuildQueryOrder("OrganName", OrderTypeEnum.Asc);
+			paged.PageIndex = 2;
+			paged.PageSize = 1;
+			Assert.Equal(prefix + "b", new OrganBLL().GetEntities(paged)[0].OrganName);
+
+			QueryEntity grouped = Where("OrganName", CompareTypeEnum.Like, prefix);
+			grouped.BuildQueryGroup("OrganDesc");
+			Assert.Equal(2, new OrganBLL().GetEntitiesCount(grouped));
+
+			new OrganBLL().Delete(Where("OrganName", CompareTypeEnum.Like, prefix));
+			Assert.Equal(0, new OrganBLL().GetEntitiesCount(Where("OrganName", CompareTypeEnum.Like, prefix)));
+		}
+	}
+}

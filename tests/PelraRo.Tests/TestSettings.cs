@@ -1,0 +1,22 @@
+using System.Configuration;
+using Xunit;
+
+// The tests share one database and the process's appSettings, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PelraRo.Tests
+{
+	/// <summary>
+	/// Changes an appSettings value of the test process, as an edited config file would.
+	/// </summary>
+	internal static class TestSettings
+	{
+		public static void Set(string key, string value)
+		{
+			Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+			config.AppSettings.Settings[key].Value = value;
+			config.Save(ConfigurationSaveMode.Modified);
+			ConfigurationManager.RefreshSection("appSettings");
+		}
+	}
+}
