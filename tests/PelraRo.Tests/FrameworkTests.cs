@@ -42,9 +42,27 @@ namespace PelraRo.Tests
 		}
 	}
 
+	/// <summary>
+	/// Handles an error in an application domain of its own, so that it reads its own settings.
+	/// </summary>
+	public class LogProbe : MarshalByRefObject
+	{
+		public bool Logs(string logFile)
+		{
+			try
+			{
+				FrameworkTests.Handle(new InvalidOperationException("disk gone"));
+			}
+			catch (Error)
+			{
+			}
+			return File.Exists(logFile);
+		}
+	}
+
 	public class FrameworkTests
 	{
-		private static void Handle(Exception ex)
+		internal static void Handle(Exception ex)
 		{
 			try
 			{
@@ -76,6 +94,23 @@ namespace PelraRo.Tests
 			Assert.Equal("name taken", err.Message);
 			Assert.NotSame(business, err);
 			Assert.Equal(length, new FileInfo(logFile).Length);
+
+			// With LogEnabled other than TRUE nothing is written.
+			AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+			setup.ConfigurationFile = Path.GetTempFileName();
+			File.WriteAllText(setup.ConfigurationFile, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("\"LogEnabled\" value=\"TRUE\"", "\"LogEnabled\" value=\"FALSE\""));
+			AppDomain domain = AppDomain.CreateDomain("LogEnabled FALSE", null, setup);
+			try
+			{
+				File.Delete(logFile);
+				LogProbe probe = (LogProbe)domain.CreateInstanceAndUnwrap(typeof(LogProbe).Assembly.FullName, typeof(LogProbe).FullName);
+				Assert.False(probe.Logs(logFile));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				File.Delete(setup.ConfigurationFile);
+			}
 		}
 
 		[Fact]
