@@ -8,7 +8,7 @@ namespace PelraRo.WebControls
 	/// another resets the position of the first.
 	/// </summary>
 	[Serializable()]
-	public sealed class MenuItemCollection : IEnumerable , IEnumerator
+	public sealed class MenuItemCollection : ICollection , IEnumerator
 	{
 		#region "global"
 
@@ -79,6 +79,22 @@ namespace PelraRo.WebControls
 
         #endregion
         #region "interface methods"
+
+		// ICollection lets the page parser fill Items from a MenuBar's markup.
+		public void CopyTo(Array array, int index)
+		{
+			m_values.CopyTo(array, index);
+		}
+
+		public bool IsSynchronized
+		{
+			get { return false; }
+		}
+
+		public object SyncRoot
+		{
+			get { return this; }
+		}
 
 		public IEnumerator GetEnumerator()
 		{

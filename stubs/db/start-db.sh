@@ -49,7 +49,7 @@ if ! alive; then
 			--skip-test-db >"$RUN/install.log" 2>&1 || { cat "$RUN/install.log"; exit 1; }
 	fi
 	echo "start-db: starting MariaDB on 127.0.0.1:$PORT"
-	setsid mariadbd --defaults-file="$CNF" >>"$RUN/mariadbd.out" 2>&1 < /dev/null &
+	setsid mariadbd --defaults-file="$CNF" >>"$RUN/mariadbd.out" 2>&1 </dev/null 9>&- &
 	for _ in $(seq 1 60); do
 		alive && break
 		sleep 1

@@ -16,6 +16,11 @@ namespace PelraRo.Tests
 	/// </summary>
 	public class DataAccessTests
 	{
+		public DataAccessTests()
+		{
+			TestSettings.Restore();
+		}
+
 		private static string NewName()
 		{
 			return "t" + Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -343,9 +348,9 @@ namespace PelraRo.Tests
 		public void QueryBuilder_EveryCompareTypeOrBracketsGroupOrderAndPaging()
 		{
 			string prefix = NewName();
-			AddOrgan(prefix + "a", "x");
-			AddOrgan(prefix + "b", "x");
-			AddOrgan(prefix + "c", null);
+			AddOrgan(prefix + "x", "x");
+			AddOrgan(prefix + "y", "x");
+			AddOrgan(prefix + "z", null);
 
 			Func<CompareTypeEnum, object, int> count = (compare, value) =>
 			{
@@ -353,33 +358,33 @@ namespace PelraRo.Tests
 				query.BuildQueryWhere(compare == CompareTypeEnum.Empty ? "OrganDesc" : "OrganName", compare, value);
 				return new OrganBLL().GetEntitiesCount(query);
 			};
-			Assert.Equal(1, count(CompareTypeEnum.Equal, prefix + "b"));
-			Assert.Equal(2, count(CompareTypeEnum.NotEqual, prefix + "b"));
-			Assert.Equal(1, count(CompareTypeEnum.MoreThan, prefix + "b"));
-			Assert.Equal(2, count(CompareTypeEnum.MoreThanEqual, prefix + "b"));
-			Assert.Equal(1, count(CompareTypeEnum.LessThan, prefix + "b"));
-			Assert.Equal(2, count(CompareTypeEnum.LessThanEqual, prefix + "b"));
-			Assert.Equal(1, count(CompareTypeEnum.Like, "c"));
-			Assert.Equal(2, count(CompareTypeEnum.In, prefix + "a," + prefix + "c"));
-			Assert.Equal(2, count(CompareTypeEnum.NotIn, new string[] { prefix + "a" }));
+			Assert.Equal(1, count(CompareTypeEnum.Equal, prefix + "y"));
+			Assert.Equal(2, count(CompareTypeEnum.NotEqual, prefix + "y"));
+			Assert.Equal(1, count(CompareTypeEnum.MoreThan, prefix + "y"));
+			Assert.Equal(2, count(CompareTypeEnum.MoreThanEqual, prefix + "y"));
+			Assert.Equal(1, count(CompareTypeEnum.LessThan, prefix + "y"));
+			Assert.Equal(2, count(CompareTypeEnum.LessThanEqual, prefix + "y"));
+			Assert.Equal(1, count(CompareTypeEnum.Like, "z"));
+			Assert.Equal(2, count(CompareTypeEnum.In, prefix + "x," + prefix + "z"));
+			Assert.Equal(2, count(CompareTypeEnum.NotIn, new string[] { prefix + "x" }));
 			Assert.Equal(1, count(CompareTypeEnum.Empty, null));
 
-			// prefix AND (a OR c): without the brackets the OR would take a alone.
+			// prefix AND (x OR z): without the brackets the OR would take x alone.
 			QueryEntity either = Where("OrganName", CompareTypeEnum.Like, prefix);
-			either.BuildQueryWhere("OrganName", CompareTypeEnum.Equal, prefix + "a");
-			either.BuildQueryWhere("OrganName", CompareTypeEnum.Equal, prefix + "c", LogicTypeEnum.Or);
+			either.BuildQueryWhere("OrganName", CompareTypeEnum.Equal, prefix + "x");
+			either.BuildQueryWhere("OrganName", CompareTypeEnum.Equal, prefix + "z", LogicTypeEnum.Or);
 			either.WhereEntities[1].BracketType = BracketTypeEnum.LeftBracket;
 			either.WhereEntities[2].BracketType = BracketTypeEnum.RightBracket;
 			either.BuildQueryOrder("OrganName", OrderTypeEnum.Des);
 			OrganEntities found = new OrganBLL().GetEntities(either);
 			Assert.Equal(2, found.Count);
-			Assert.Equal(prefix + "c", found[0].OrganName);
+			Assert.Equal(prefix + "z", found[0].OrganName);
 
 			QueryEntity paged = Where("OrganName", CompareTypeEnum.Like, prefix);
 			paged.BuildQueryOrder("OrganName", OrderTypeEnum.Asc);
 			paged.PageIndex = 2;
 			paged.PageSize = 1;
-			Assert.Equal(prefix + "b", new OrganBLL().GetEntities(paged)[0].OrganName);
+			Assert.Equal(prefix + "y", new OrganBLL().GetEntities(paged)[0].OrganName);
 
 			QueryEntity grouped = Where("OrganName", CompareTypeEnum.Like, prefix);
 			grouped.BuildQueryGroup("OrganDesc");

@@ -62,6 +62,11 @@ namespace PelraRo.Tests
 
 	public class FrameworkTests
 	{
+		public FrameworkTests()
+		{
+			TestSettings.Restore();
+		}
+
 		internal static void Handle(Exception ex)
 		{
 			try

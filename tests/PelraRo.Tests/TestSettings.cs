@@ -11,6 +11,18 @@ namespace PelraRo.Tests
 	/// </summary>
 	internal static class TestSettings
 	{
+		/// <summary>
+		/// Once a page has run in the test process, Mono reads appSettings from a web
+		/// configuration that outside a host holds none; this hands it the test settings.
+		/// </summary>
+		public static void Restore()
+		{
+			if (ConfigurationManager.AppSettings["DBType"] != null)
+				return;
+			foreach (KeyValueConfigurationElement setting in ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings)
+				ConfigurationManager.AppSettings[setting.Key] = setting.Value;
+		}
+
 		public static void Set(string key, string value)
 		{
 			Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);

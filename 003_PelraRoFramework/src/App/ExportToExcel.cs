@@ -46,17 +46,17 @@ namespace PelraRo.Framework.App
 			int colCount = dt.Columns.Count-1;
 			for(i=0;i<colCount;i++)
 			{
-				sb.Append("\"" + dt.Columns[i].Caption + "\"" + colComma);
+				sb.Append("\"" + SpecialChar(dt.Columns[i].Caption) + "\"" + colComma);
 			}
-			sb.Append("\"" + dt.Columns[i].Caption + "\""+"\r\n");
+			sb.Append("\"" + SpecialChar(dt.Columns[i].Caption) + "\""+"\r\n");
 
 			// the data rows
 			foreach(DataRowView drv in dt.DefaultView)
 			{
 				DataRow dr = drv.Row;
 				for(i=0;i<colCount;i++)
-					sb.Append("\"" + dr[i] + "\"" + colComma);
-				sb.Append("\"" + dr[i] + "\""+"\r\n");
+					sb.Append("\"" + SpecialChar(dr[i].ToString()) + "\"" + colComma);
+				sb.Append("\"" + SpecialChar(dr[i].ToString()) + "\""+"\r\n");
 			}
 			return sb.ToString();
 		}

@@ -129,6 +129,8 @@ namespace PelraRo.Framework.Web
 			try
 			{
 				Exception ex= Server.GetLastError();
+				// The page below answers the error; cleared, the host does not replace it with its own.
+				Server.ClearError();
 				// Exceptions that are not already Error are wrapped as UnknownError, so they take
 				// the detailed or ID-only branch below.
 				Error err = ex as Error;

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using PelraRo.Framework.Web;
 using PelraRo.Framework.Common.Entity;
 using PelraRo.Framework.Common.Entities;
-using PelraRo.Framework.Common.Ado;
 using PelraRo.Framework.Common.Enum;
 using PelraRo.Framework.Extension.Organization;
 

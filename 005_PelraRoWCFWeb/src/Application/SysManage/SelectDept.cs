@@ -89,8 +89,8 @@ namespace PelraRo.WCF.Web.Application.SysManage
 			if (txtDeptName.Value.Length > 0)
 			{
 				QueryWhereEntity where = new QueryWhereEntity();
-				where.FieldName		= "DeptName";
-				where.CompareType	= PelraRo.Framework.Common.Enum.CompareTypeEnum.Contain;
+				where.FieldName		= "p.dept_name";
+				where.CompareType	= PelraRo.Framework.Common.Enum.CompareTypeEnum.Like;
 				where.FieldValue	= txtDeptName.Value;
 				query.WhereEntities.Add(where);
 			}
@@ -98,7 +98,7 @@ namespace PelraRo.WCF.Web.Application.SysManage
 			{
 				QueryWhereEntity where = new QueryWhereEntity();
 				where.FieldName		= "DeptDesc";
-				where.CompareType	= PelraRo.Framework.Common.Enum.CompareTypeEnum.Contain;
+				where.CompareType	= PelraRo.Framework.Common.Enum.CompareTypeEnum.Like;
 				where.FieldValue	= txtDeptDesc.Value;
 				query.WhereEntities.Add(where);
 			}

@@ -86,7 +86,7 @@ namespace PelraRo.WCF.Web.Application.SysManage
 			{
 				QueryWhereEntity where = new QueryWhereEntity();
 				where.FieldName		= "OrganName";
-				where.CompareType	= PelraRo.Framework.Common.Enum.CompareTypeEnum.Contain;
+				where.CompareType	= PelraRo.Framework.Common.Enum.CompareTypeEnum.Like;
 				where.FieldValue	= txtOrganName.Value;
 				query.WhereEntities.Add(where);
 			}
@@ -94,7 +94,7 @@ namespace PelraRo.WCF.Web.Application.SysManage
 			{
 				QueryWhereEntity where = new QueryWhereEntity();
 				where.FieldName		= "OrganDesc";
-				where.CompareType	= PelraRo.Framework.Common.Enum.CompareTypeEnum.Contain;
+				where.CompareType	= PelraRo.Framework.Common.Enum.CompareTypeEnum.Like;
 				where.FieldValue	= txtOrganDesc.Value;
 				query.WhereEntities.Add(where);
 			}

@@ -1,0 +1,39 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="PelraRo.WCF.Web.Application.SysManage.OrganAdd" %>
+<!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.01 Transitional//EN">
+<html>
+<head>
+	<title>新增组织</title>
+	<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+	<link rel="stylesheet" type="text/css" href="SysManage.css">
+	<script type="text/javascript">
+		function closeWindow()
+		{
+			if (window.opener && !window.opener.closed && window.opener.refresh)
+				window.opener.refresh();
+			window.close();
+		}
+	</script>
+</head>
+<body>
+	<form id="frmOrganAdd" method="post" runat="server">
+		<table class="Query">
+			<tr><td colspan="2"><b>新增组织</b></td></tr>
+			<tr>
+				<td>组织名称：</td>
+				<td><input id="txtOrganName" type="text" maxlength="100" runat="server"></td>
+			</tr>
+			<tr>
+				<td>组织描述：</td>
+				<td><input id="txtOrganDesc" type="text" maxlength="250" runat="server"></td>
+			</tr>
+			<tr>
+				<td></td>
+				<td>
+					<input id="btnAdd" type="submit" value="新增" runat="server">
+					<input id="btnClose" type="button" value="关闭" onclick="closeWindow();">
+				</td>
+			</tr>
+		</table>
+	</form>
+</body>
+</html>
