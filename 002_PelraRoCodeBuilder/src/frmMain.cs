@@ -519,8 +519,8 @@ namespace PelraRo.CodeBuilder
 				ds.Tables.Add(m_dt);
 				// The file name is built from the node caption, and an existing file of the same
 				// name is overwritten.
-				ds.WriteXml(@"c:\" + tvMain.SelectedNode.Text + "实体文件.xml");
-				MessageBox.Show("文件已保存到C:");
+				ds.WriteXml(System.IO.Path.Combine(Environment.CurrentDirectory, tvMain.SelectedNode.Text + "实体文件.xml"));
+				MessageBox.Show("文件已保存到" + Environment.CurrentDirectory);
 				ds.Tables.Clear();
 				ds = null;
 			}
