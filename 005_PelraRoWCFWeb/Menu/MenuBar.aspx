@@ -14,7 +14,7 @@
 		<table width="100%" cellspacing="0" cellpadding="0">
 			<tr>
 				<td class="info"><asp:Label id="lblLoginInfo" runat="server"></asp:Label></td>
-				<td class="info" align="right"><a id="aLogoff" href="../Application/SysManage/Login.aspx" target="_top" runat="server">退出</a></td>
+				<td class="info" align="right"><a id="aLogoff" runat="server">退出</a></td>
 			</tr>
 			<tr>
 				<td colspan="2" height="28"><PelraRo:MenuBar id="mbMain" runat="server"></PelraRo:MenuBar></td>

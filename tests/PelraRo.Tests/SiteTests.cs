@@ -31,12 +31,13 @@ namespace PelraRo.Tests
 				return Send(path, null);
 			}
 
-			/// <summary>Posts the last page's hidden fields back to path with the given name/value pairs.</summary>
+			/// <summary>Posts the last page's hidden fields, less those given, back to path with the given name/value pairs.</summary>
 			public string PostBack(string path, params string[] fields)
 			{
 				StringBuilder form = new StringBuilder();
 				foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-					Add(form, m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
+					if (Array.IndexOf(fields, m.Groups[1].Value) < 0)
+						Add(form, m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
 				for (int i = 0; i < fields.Length; i += 2)
 					Add(form, fields[i], fields[i + 1]);
 				return Send(path, form.ToString());
@@ -153,7 +154,7 @@ namespace PelraRo.Tests
 		}
 
 		[Fact]
-		public void MenuBar_ListsTheMenus_AndTheTreeListsTheChosenMenusItems()
+		public void MenuBar_ListsTheMenus_TheTreeListsTheChosenMenusItems_LogoffEndsTheSession()
 		{
 			Browser b = Browser.LogIn();
 
@@ -164,7 +165,10 @@ namespace PelraRo.Tests
 			Assert.Contains("<script type=\"text/javascript\" src=\"TreeView.js\">", tree);
 			Assert.Contains("var tree = new TreeView('tree');", tree);
 			Assert.Contains("tree.nodes['1-11'] = 'text:组织管理;url:../Application/SysManage/Organ_Setup.aspx';", tree);
-			Assert.Contains("TreeView.prototype.toString", b.Get("Menu/TreeView.js"));
+
+			b.Get("Menu/MenuBar.aspx");
+			Assert.Contains("top.open('../Application/SysManage/Login.aspx', '_self');", b.PostBack("Menu/MenuBar.aspx", "__EVENTTARGET", "aLogoff"));
+			Assert.Contains("登录超时，请重新登录！", b.Get(SysManage + "Organ_Setup.aspx"));
 		}
 
 		[Fact]
@@ -241,7 +245,7 @@ namespace PelraRo.Tests
 		}
 
 		[Fact]
-		public void Users_WithDeptPicked_DuplicateNameShowsTheBusinessErrorPage()
+		public void Users_WithDeptPicked_DuplicateNameShowsTheBusinessErrorPage_ModifyMovesTheDept()
 		{
 			Browser b = Browser.LogIn();
 			string tag = NewTag();
@@ -259,13 +263,15 @@ namespace PelraRo.Tests
 			Assert.Contains("<td>" + tag + "部门</td>", list);
 			string id = FirstSelected(list);
 
+			string other = AddOrganAndDept(b, tag + "乙");
 			Assert.Contains("value=\"" + tag + "部门\"", b.Get(SysManage + "User_Modify.aspx?ID=" + id));
 			string saved = b.PostBack(SysManage + "User_Modify.aspx?ID=" + id, "txtUserName", tag + "用户",
-				"txtLoginName", tag + "新", "txtLoginPwd", "q", "hidDeptID", dept, "btnSave", "保存");
+				"txtLoginName", tag + "新", "txtLoginPwd", "q", "hidDeptID", other, "btnSave", "保存");
 			Assert.Contains("window.opener.refresh();window.close();", saved);
 
 			list = Query(b, "User_Setup.aspx", "txtUserName", tag, "txtDeptName", "");
 			Assert.Contains("<td>" + tag + "新</td>", list);
+			Assert.Contains("<td>" + tag + "乙部门</td>", list);
 			list = b.PostBack(SysManage + "User_Setup.aspx", "txtUserName", tag, "txtDeptName", "", "chkSelect", id, "btnDelete", "删除选中");
 			Assert.Contains("未找到记录！", list);
 		}

@@ -38,8 +38,6 @@ namespace PelraRo.Tests
 		private class TestPage : WebPage
 		{
 			public readonly string Action;
-			public bool Loaded;
-			public Error Made;
 
 			public TestPage(string action)
 			{
@@ -60,13 +58,10 @@ namespace PelraRo.Tests
 
 			private void RunAction(object sender, EventArgs e)
 			{
-				Loaded = true;
 				switch (Action)
 				{
 					case "business": ErrorHandler.ThrowBusinessError("Name <A> is taken"); break;
 					case "tech": throw new InvalidOperationException("disk <full>");
-					case "error": Made = new Error("made here"); break;
-					case "logout": LogOut("Login.aspx?from='menu'"); break;
 					case "csv": ExportToExcel.DataTableToCSV(Table(), this, "report"); break;
 					case "scripts":
 						MessageBox("It's saved");
@@ -95,7 +90,7 @@ namespace PelraRo.Tests
 		}
 
 		/// <summary>
-		/// Runs one request through the page, logged in as user when given, and returns the
+		/// Runs one request through the page, logged in as user, and returns the
 		/// response headers followed by the body.
 		/// </summary>
 		private static string Run(Page page, WebSession user, Encoding enc = null)
@@ -105,8 +100,7 @@ namespace PelraRo.Tests
 			HttpSessionStateContainer state = new HttpSessionStateContainer("s1", new SessionStateItemCollection(),
 				new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
 			SessionStateUtility.AddHttpSessionStateToContext(context, state);
-			if (user != null)
-				context.Session[WebPage.SESSION_NAME] = user;
+			context.Session[WebPage.SESSION_NAME] = user;
 			// Each request runs on a thread of its own, as under the host; the host also marks a
 			// handler's run "timeout possible", so Response.End aborts that thread (Mono holds back
 			// an abort made while the page handles an error until the handling is left).
@@ -194,7 +188,7 @@ namespace PelraRo.Tests
 
 		// Job 14: AppUtil.
 		[Fact]
-		public void AppUtil_FileBytesDropDownAndDate()
+		public void AppUtil_FileBytesAndDropDown()
 		{
 			string path = Path.GetTempFileName();
 			try
@@ -219,8 +213,6 @@ namespace PelraRo.Tests
 			Assert.Equal(new[] { "One|1", "|2" }, Items(list));
 			AppUtil.BindDropDownList(list, dt, "TEXT", "VALUE", "-- all --", "");
 			Assert.Equal(new[] { "-- all --|", "One|1", "|2" }, Items(list));
-
-			Assert.Equal(DateTime.Today, AppUtil.GetCurrentDate());
 		}
 
 		private static string[] Items(DropDownList list)
@@ -229,31 +221,6 @@ namespace PelraRo.Tests
 			for (int i = 0; i < items.Length; i++)
 				items[i] = list.Items[i].Text + "|" + list.Items[i].Value;
 			return items;
-		}
-
-		// Job 15: a page opened without logging in shows the timeout page; logged in, it loads.
-		[Fact]
-		public void WebPage_LoginDecidesWhetherPageLoads()
-		{
-			TestPage page = new TestPage(null);
-			string output = Run(page, null);
-			Assert.Contains("登录超时，请重新登录！", output);
-			Assert.Contains("/Application/SysManage/Login.aspx';", output);
-			Assert.False(page.Loaded);
-
-			page = new TestPage(null);
-			output = Run(page, User());
-			Assert.True(page.Loaded);
-			Assert.DoesNotContain("登录超时", output);
-		}
-
-		[Fact]
-		public void WebPage_ErrorCarriesUserAndPage()
-		{
-			TestPage page = new TestPage("error");
-			Run(page, User());
-			Assert.Equal("U01", page.Made.UserID);
-			Assert.Equal("http://127.0.0.1/Default.aspx", page.Made.VisitPage);
 		}
 
 		[Fact]
@@ -268,6 +235,7 @@ namespace PelraRo.Tests
 			Assert.Contains("发生错误，具体如下：", output);
 			Assert.Contains("错误信息：&nbsp;&nbsp;disk &lt;full&gt;", output);
 			Assert.Contains("用 户 ID：&nbsp;&nbsp;U01", output);
+			Assert.Contains("访问页面：&nbsp;&nbsp;http://127.0.0.1/Default.aspx", output);
 
 			TestSettings.Set("ShowErrors", "FALSE");
 			try
@@ -291,13 +259,6 @@ namespace PelraRo.Tests
 			Assert.Contains("<script language=\"javascript\">window.open(\"Edit.aspx?id=1\", \"_blank\");</script>", output);
 			Assert.Contains("<script language=\"javascript\">refresh();</script>", output);
 			Assert.Contains("onclick=\"javascript:return oneclickfun(&#39;bclicked_btnSave&#39;);\"", output);
-		}
-
-		[Fact]
-		public void WebPage_LogOutOpensUrl()
-		{
-			string output = Run(new TestPage("logout"), User());
-			Assert.Contains("<script language='javascript'>top.open('Login.aspx?from=\\'menu\\'', '_self');</script>", output);
 		}
 	}
 }

@@ -63,6 +63,11 @@ namespace PelraRo.WCF.Web.Menu
 			}
 		}
 
+		private void aLogoff_ServerClick(object sender, System.EventArgs e)
+		{
+			LogOut("../Application/SysManage/Login.aspx");
+		}
+
 		#region "Web 窗体设计器生成的代码"
 		
 		override protected void OnInit(EventArgs e)
@@ -81,6 +86,7 @@ namespace PelraRo.WCF.Web.Menu
 		private void InitializeComponent()
 		{    
 			this.Load += new System.EventHandler(this.Page_Load);
+			this.aLogoff.ServerClick += new System.EventHandler(this.aLogoff_ServerClick);
 
 		}
 		#endregion

@@ -58,8 +58,17 @@ namespace PelraRo.Framework.Extension.Organization
 			UserDAL dal = new UserDAL();
 			try
 			{
-				dal.SyncTrans(this.BeginTransaction());
+				ITransaction trans = this.BeginTransaction();
+				dal.SyncTrans(trans);
 				dal.UpdateEntity(user);
+				DeptUserBLL deptUserBLL = new DeptUserBLL();
+				DeptUserEntity deptUser = new DeptUserEntity();
+				deptUser.DeptID = deptID;
+				deptUser.UserID = user.UserID;
+				QueryEntity query = new QueryEntity();
+				query.BuildQueryWhere("UserID",CompareTypeEnum.Equal,user.UserID);
+				deptUserBLL.SyncTrans(trans);
+				deptUserBLL.Update(deptUser,query);
 				this.Commit();
 			}
 			catch(Exception ex)
