@@ -27,20 +27,6 @@ namespace PelraRo.Examples.WebControls
 
 			menuBar.Items.Add(new MenuSeparator());
 
-			button = new MenuButton();
-			button.MenuText = "清空";
-			button.MenuDesc = "清空两个日期";
-			button.MenuScript = "document.getElementById('calStart').value = ''; document.getElementById('calEnd').value = '';";
-			menuBar.Items.Add(button);
-
-			menuBar.Items.Add(new MenuSeparator());
-
-			button = new MenuButton();
-			button.MenuText = "今天";
-			button.MenuDesc = "开始日期设为今天";
-			button.MenuScript = "var d = new Date(); document.getElementById('calStart').value = d.getFullYear() + '-' + ('0' + (d.getMonth() + 1)).slice(-2) + '-' + ('0' + d.getDate()).slice(-2);";
-			menuBar.Items.Add(button);
-
 			btnSubmit.Click += new EventHandler(btnSubmit_Click);
 		}
 

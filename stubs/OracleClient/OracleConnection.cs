@@ -80,10 +80,6 @@ namespace System.Data.OracleClient
 				target.UserID = value.ToString();
 			if (source.TryGetValue("Password", out value))
 				target.Password = value.ToString();
-			// Ids are strings to the framework: CHAR(36) must not come back as Guid.
-			target.GuidFormat = MySqlGuidFormat.None;
-			target.AllowUserVariables = true;
-			target.ConvertZeroDateTime = true;
 			return target.ConnectionString;
 		}
 

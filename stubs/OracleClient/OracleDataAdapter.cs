@@ -24,21 +24,8 @@ namespace System.Data.OracleClient
 
 		public int Fill(DataTable dataTable)
 		{
-			// A closed connection is opened here (with its Oracle-mode session) and closed again.
-			OracleConnection conn = m_selectCommand.Connection;
-			bool opened = conn != null && conn.State == ConnectionState.Closed;
-			if (opened)
-				conn.Open();
-			try
-			{
-				using (MySqlDataAdapter adapter = new MySqlDataAdapter(m_selectCommand.Prepared()))
-					return adapter.Fill(dataTable);
-			}
-			finally
-			{
-				if (opened)
-					conn.Close();
-			}
+			using (MySqlDataAdapter adapter = new MySqlDataAdapter(m_selectCommand.Prepared()))
+				return adapter.Fill(dataTable);
 		}
 
 		public void Dispose()

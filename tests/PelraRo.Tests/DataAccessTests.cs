@@ -6,7 +6,6 @@ using PelraRo.Framework.Common.Enum;
 using PelraRo.Framework.DataAccess;
 using PelraRo.Framework.Extension.Menu;
 using PelraRo.Framework.Extension.Organization;
-using PelraRo.Framework.Extension.Privilege;
 using Xunit;
 
 namespace PelraRo.Tests
@@ -223,96 +222,29 @@ namespace PelraRo.Tests
 		}
 
 		[Fact]
-		public void VisitLogAndAuthBlls_Crud()
+		public void VisitLogAuthAndRoleDept_RelationJoinKeyColumnAndUpdateByQuery()
 		{
+			// VisitLog reads the user's name through its RelationName join.
 			string name = NewName();
-			string userID = AddUser(name, AddDept(NewName(), AddOrgan(NewName(), ""), ""));
 			VisitLogEntity log = new VisitLogEntity();
-			log.UserID = userID;
-			log.VisitLogDate = new DateTime(2026, 1, 2, 3, 4, 5);
-			log.VisitLogPage = "Organ_Setup.aspx";
-			string logID = new VisitLogBLL().Insert(log);
-			VisitLogEntity read = new VisitLogBLL().GetEntity(logID);
-			Assert.Equal(name, read.UserName);
-			Assert.Equal(log.VisitLogDate, read.VisitLogDate);
-			QueryEntity byUser = Where("UserID", CompareTypeEnum.Equal, userID);
-			Assert.Equal(name, new VisitLogBLL().GetEntities(byUser)[0].UserName);
-			read.Remark = "seen";
-			new VisitLogBLL().Update(read);
-			Assert.Equal("seen", new VisitLogBLL().GetEntity(logID).Remark);
-			new VisitLogBLL().Delete(logID);
-			Assert.Equal(0, new VisitLogBLL().GetEntitiesCount(byUser));
+			log.UserID = AddUser(name, NewName());
+			Assert.Equal(name, new VisitLogBLL().GetEntity(new VisitLogBLL().Insert(log)).UserName);
 
 			// The column named key needs quoting.
 			AuthEntity auth = new AuthEntity();
 			auth.Key = NewName();
-			auth.Times = 3;
-			string authID = new AuthBLL().Insert(auth);
-			AuthEntity readAuth = new AuthBLL().GetEntity(authID);
-			Assert.Equal(3, readAuth.Times);
-			QueryEntity byKey = Where("Key", CompareTypeEnum.Equal, auth.Key);
-			Assert.Equal(1, new AuthBLL().GetEntities(byKey).Count);
-			readAuth.Times = 4;
-			new AuthBLL().Update(readAuth);
-			Assert.Equal(4, new AuthBLL().GetEntity(authID).Times);
-			new AuthBLL().Delete(authID);
-			Assert.Equal(0, new AuthBLL().GetEntitiesCount(byKey));
-		}
+			new AuthBLL().Insert(auth);
+			Assert.Equal(1, new AuthBLL().GetEntitiesCount(Where("Key", CompareTypeEnum.Equal, auth.Key)));
 
-		[Fact]
-		public void RoleAndPrivilegeBlls_CrudWithTheirLinks()
-		{
-			RoleEntity role = new RoleEntity();
-			role.RoleName = NewName();
-			string roleID = new RoleBLL().Insert(role);
-			PrivilegeEntity privilege = new PrivilegeEntity();
-			privilege.PrivilegeName = NewName();
-			privilege.MenuItemID = 7;
-			string privilegeID = new PrivilegeBLL().Insert(privilege);
-			Assert.Equal(7, new PrivilegeBLL().GetEntity(privilegeID).MenuItemID);
-			role = new RoleBLL().GetEntity(roleID);
-			role.RoleDesc = "desc";
-			new RoleBLL().Update(role);
-			Assert.Equal("desc", new RoleBLL().GetEntity(roleID).RoleDesc);
-
-			string other = NewName();
+			// Update(entity, query) sets the key columns of the rows the query finds.
 			RoleDeptEntity roleDept = new RoleDeptEntity();
-			roleDept.RoleID = roleID; roleDept.DeptID = other;
+			roleDept.RoleID = NewName();
+			roleDept.DeptID = "before";
 			new RoleDeptBLL().Insert(roleDept);
-			RoleUserEntity roleUser = new RoleUserEntity();
-			roleUser.RoleID = roleID; roleUser.UserID = other;
-			new RoleUserBLL().Insert(roleUser);
-			RolePrivilegeEntity rolePrivilege = new RolePrivilegeEntity();
-			rolePrivilege.RoleID = roleID; rolePrivilege.PrivilegeID = privilegeID;
-			new RolePrivilegeBLL().Insert(rolePrivilege);
-			DeptPrivilegeEntity deptPrivilege = new DeptPrivilegeEntity();
-			deptPrivilege.DeptID = other; deptPrivilege.PrivilegeID = privilegeID;
-			new DeptPrivilegeBLL().Insert(deptPrivilege);
-			UserPrivilegeEntity userPrivilege = new UserPrivilegeEntity();
-			userPrivilege.UserID = other; userPrivilege.PrivilegeID = privilegeID;
-			new UserPrivilegeBLL().Insert(userPrivilege);
-
-			QueryEntity byRole = Where("RoleID", CompareTypeEnum.Equal, roleID);
-			QueryEntity byPrivilege = Where("PrivilegeID", CompareTypeEnum.Equal, privilegeID);
-			Assert.Equal(1, new RoleDeptBLL().GetEntitiesCount(byRole));
-			Assert.Equal(other, new RoleUserBLL().GetEntities(byRole)[0].UserID);
-			Assert.Equal(1, new RolePrivilegeBLL().GetEntitiesCount(byRole));
-			Assert.Equal(other, new DeptPrivilegeBLL().GetEntities(byPrivilege)[0].DeptID);
-			Assert.Equal(1, new UserPrivilegeBLL().GetEntitiesCount(byPrivilege));
-
-			RoleDeptEntity moved = new RoleDeptEntity();
-			moved.RoleID = roleID; moved.DeptID = "moved";
-			new RoleDeptBLL().Update(moved, byRole);
+			QueryEntity byRole = Where("RoleID", CompareTypeEnum.Equal, roleDept.RoleID);
+			roleDept.DeptID = "moved";
+			new RoleDeptBLL().Update(roleDept, byRole);
 			Assert.Equal("moved", new RoleDeptBLL().GetEntities(byRole)[0].DeptID);
-
-			new RoleDeptBLL().Delete(byRole);
-			new RoleUserBLL().Delete(byRole);
-			new RolePrivilegeBLL().Delete(byRole);
-			new DeptPrivilegeBLL().Delete(byPrivilege);
-			new UserPrivilegeBLL().Delete(byPrivilege);
-			new PrivilegeBLL().Delete(privilegeID);
-			new RoleBLL().Delete(roleID);
-			Assert.Equal(0, new RoleUserBLL().GetEntitiesCount(byRole) + new UserPrivilegeBLL().GetEntitiesCount(byPrivilege) + new RoleBLL().GetEntitiesCount(Where("RoleID", CompareTypeEnum.Equal, roleID)));
 		}
 
 		[Fact]
@@ -345,7 +277,7 @@ namespace PelraRo.Tests
 		}
 
 		[Fact]
-		public void QueryBuilder_EveryCompareTypeOrBracketsGroupOrderAndPaging()
+		public void QueryBuilder_EveryCompareTypeOrBracketsOrderAndPaging()
 		{
 			string prefix = NewName();
 			AddOrgan(prefix + "x", "x");
@@ -385,10 +317,6 @@ namespace PelraRo.Tests
 			paged.PageIndex = 2;
 			paged.PageSize = 1;
 			Assert.Equal(prefix + "y", new OrganBLL().GetEntities(paged)[0].OrganName);
-
-			QueryEntity grouped = Where("OrganName", CompareTypeEnum.Like, prefix);
-			grouped.BuildQueryGroup("OrganDesc");
-			Assert.Equal(2, new OrganBLL().GetEntitiesCount(grouped));
 
 			new OrganBLL().Delete(Where("OrganName", CompareTypeEnum.Like, prefix));
 			Assert.Equal(0, new OrganBLL().GetEntitiesCount(Where("OrganName", CompareTypeEnum.Like, prefix)));

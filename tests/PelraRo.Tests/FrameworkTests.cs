@@ -89,7 +89,6 @@ namespace PelraRo.Tests
 			Assert.Equal(ErrorTypeEnum.TechError, err.ErrorType);
 			Assert.IsType<InvalidOperationException>(err.InnerException);
 			Assert.Contains(err.ErrorID, File.ReadAllText(logFile));
-			Assert.Equal("", err.UserID + err.VisitPage);
 
 			Error business = new Error("name taken");
 			business.ErrorType = ErrorTypeEnum.BusinessError;

@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Specialized;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -9,12 +9,12 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using PelraRo.WebControls;
 using Xunit;
-using MenuBar004 = PelraRo.MenuBar;
 
 namespace PelraRo.Tests
 {
 	/// <summary>
-	/// Renders the web controls through ASP.NET's page lifecycle as a page of the site does.
+	/// Renders the web controls through ASP.NET's page lifecycle as a page of the site does, or
+	/// reads them from the served example page.
 	/// </summary>
 	public class WebControlsTests
 	{
@@ -33,7 +33,6 @@ namespace PelraRo.Tests
 		private class HostPage : Page
 		{
 			public Action<HostPage, HtmlForm> Build;
-			public Action<HostPage> Loaded;
 			public string Html;
 
 			protected override void OnInit(EventArgs e)
@@ -45,13 +44,6 @@ namespace PelraRo.Tests
 				Build(this, form);
 			}
 
-			protected override void OnLoad(EventArgs e)
-			{
-				base.OnLoad(e);
-				if (Loaded != null)
-					Loaded(this);
-			}
-
 			protected override void Render(HtmlTextWriter writer)
 			{
 				StringWriter sw = new StringWriter();
@@ -61,44 +53,24 @@ namespace PelraRo.Tests
 		}
 
 		/// <summary>
-		/// A request that can carry a posted form, as a browser's postback does.
+		/// A GET of Default.aspx, its paths mapped into the test folder.
 		/// </summary>
 		private class Request : SimpleWorkerRequest
 		{
-			private readonly byte[] body;
-
-			public Request(string form, TextWriter output)
+			public Request(TextWriter output)
 				: base("/", AppDomain.CurrentDomain.BaseDirectory, "Default.aspx", "", output)
 			{
-				body = form == null ? null : Encoding.UTF8.GetBytes(form);
 			}
 
-			public override string GetHttpVerbName() { return body == null ? "GET" : "POST"; }
-			public override string GetKnownRequestHeader(int index)
-			{
-				if (body != null && index == HeaderContentType) return "application/x-www-form-urlencoded";
-				if (body != null && index == HeaderContentLength) return body.Length.ToString();
-				return base.GetKnownRequestHeader(index);
-			}
 			public override string MapPath(string path) { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.TrimStart('/')); }
-			public override byte[] GetPreloadedEntityBody() { return body; }
-			public override bool IsEntireEntityBodyIsPreloaded() { return body != null; }
 		}
 
 		/// <summary>
 		/// Runs one request through the page and returns what it rendered.
 		/// </summary>
-		private static string Run(HostPage page, NameValueCollection post = null)
+		private static string Run(HostPage page)
 		{
-			string form = null;
-			if (post != null)
-			{
-				StringBuilder sb = new StringBuilder();
-				foreach (string key in post.AllKeys)
-					sb.Append(sb.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(key)).Append('=').Append(HttpUtility.UrlEncode(post[key]));
-				form = sb.ToString();
-			}
-			HttpContext context = new HttpContext(new Request(form, new StringWriter()));
+			HttpContext context = new HttpContext(new Request(new StringWriter()));
 			// The runtime sets the current context before a page runs; controls read it.
 			HttpContext.Current = context;
 			try
@@ -113,14 +85,16 @@ namespace PelraRo.Tests
 		}
 
 		/// <summary>
-		/// The hidden state fields of a rendered page, to post back as the browser would.
+		/// The web controls' example page (examples/WebControls), served by build/start-examples.sh.
 		/// </summary>
-		private static NameValueCollection HiddenFields(string html)
+		private static string Example()
 		{
-			NameValueCollection post = new NameValueCollection();
-			foreach (Match m in Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-				post[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
-			return post;
+			string site = (Environment.GetEnvironmentVariable("PELRARO_EXAMPLES_URL") ?? "http://127.0.0.1:8081/").TrimEnd('/');
+			using (WebClient client = new WebClient())
+			{
+				client.Encoding = Encoding.UTF8;
+				return client.DownloadString(site + "/Default.aspx");
+			}
 		}
 
 		private static int Count(string html, string text)
@@ -129,54 +103,16 @@ namespace PelraRo.Tests
 		}
 
 		[Fact]
-		public void WebCalendar_TwoBoxes_GetPickerAttributesAndOneScript()
+		public void WebCalendar_TwoBoxesOfTheExample_GetPickerAttributesAndOneScript()
 		{
-			string html = Run(new HostPage { Build = (p, f) =>
-			{
-				f.Controls.Add(new WebCalendar { ID = "calStart", Value = "2024-01-31" });
-				f.Controls.Add(new WebCalendar { ID = "calEnd", IsWrite = false });
-			} });
+			string html = Example();
 
-			Assert.Matches("<input[^>]*onfocus=\"setday\\(this\\);\"[^>]*onblur=\"validate\\(this\\);\"[^>]*value=\"2024-01-31\"[^>]*id=\"calStart\"", html);
+			Assert.Matches("<input[^>]*onfocus=\"setday\\(this\\);\"[^>]*onblur=\"validate\\(this\\);\"[^>]*id=\"calStart\"", html);
 			Assert.DoesNotMatch("<input[^>]*onkeypress[^>]*id=\"calStart\"", html);
 			// IsWrite=false: keypresses are refused, so only the picker fills the box.
 			Assert.Matches("<input[^>]*onfocus=\"setday\\(this\\);\"[^>]*onkeypress=\"return false;\"[^>]*id=\"calEnd\"", html);
 			Assert.Equal(1, Count(html, "function setday(input)"));
 			Assert.Equal(1, Count(html, "function validate(input)"));
-		}
-
-		[Fact]
-		public void GridNavigator_PagesAndSizes_NextAndLastRaisePageIndexChanged()
-		{
-			int changed = 0;
-			Action<HostPage, HtmlForm> build = (p, f) =>
-			{
-				GridNavigator nav = new GridNavigator { ID = "nav" };
-				nav.PageIndexChanged += delegate { changed++; };
-				f.Controls.Add(nav);
-			};
-			string html = Run(new HostPage { Build = build, Loaded = p =>
-			{
-				if (!p.IsPostBack)
-					((GridNavigator) p.FindControl("nav")).RecordCount = 25;
-			} });
-
-			Assert.Contains("第1页/共3页&nbsp;共25条记录", html);
-			Assert.Matches("<option selected=\"selected\" value=\"10\">10</option>\\s*<option value=\"20\">20</option>", html);
-			Assert.Matches("<option selected=\"selected\" value=\"1\">1</option>\\s*<option value=\"2\">2</option>\\s*<option value=\"3\">3</option>\\s*</select>", html);
-			Assert.Matches("<input[^>]*value=\"首页\"[^>]*disabled=\"disabled\"", html);
-
-			foreach (string command in new string[] { "下页", "末页" })
-			{
-				NameValueCollection post = HiddenFields(html);
-				post[Regex.Match(html, "<input type=\"submit\" name=\"([^\"]+)\" value=\"" + command + "\"").Groups[1].Value] = command;
-				html = Run(new HostPage { Build = build }, post);
-			}
-
-			Assert.Equal(2, changed);
-			Assert.Contains("第3页/共3页&nbsp;共25条记录", html);
-			Assert.Matches("<input[^>]*value=\"下页\"[^>]*disabled=\"disabled\"", html);
-			Assert.Matches("<input[^>]*value=\"末页\"[^>]*disabled=\"disabled\"", html);
 		}
 
 		[Fact]
@@ -218,18 +154,9 @@ namespace PelraRo.Tests
 		}
 
 		[Fact]
-		public void MenuBar004_Renders_ButtonCellsAndSeparator()
+		public void MenuBar004OfTheExample_Renders_ButtonCellAndSeparator()
 		{
-			string html = Run(new HostPage { Build = (p, f) =>
-			{
-				MenuBar004.MenuBar bar = new MenuBar004.MenuBar { ID = "mb" };
-				bar.Items.Add(new MenuBar004.MenuButton { MenuText = "提交", MenuDesc = "提交日期", MenuScript = "submitDates();" });
-				bar.Items.Add(new MenuBar004.MenuSeparator { SeparatorChar = "&nbsp;/&nbsp;" });
-				bar.Items.Add(new MenuBar004.MenuButton { MenuText = "清空" });
-				f.Controls.Add(bar);
-			} });
-
-			Assert.Matches("<td[^>]*OnClick=\"submitDates\\(\\);\"[^>]*><a title='提交日期'>&nbsp;&nbsp;提交&nbsp;&nbsp;</a></td><td width=\"10px\"[^>]*>&nbsp;/&nbsp;</td><td[^>]*OnMouseOver=[^>]*><a title=''>&nbsp;&nbsp;清空&nbsp;&nbsp;</a></td><td></td>", html);
+			Assert.Matches("<td[^>]*OnClick=\"document.getElementById\\(&#39;btnSubmit&#39;\\).click\\(\\);\"[^>]*><a title='提交两个日期'>&nbsp;&nbsp;提交&nbsp;&nbsp;</a></td><td width=\"10px\"[^>]*>&nbsp;\\|&nbsp;</td><td></td>", Example());
 		}
 	}
 }

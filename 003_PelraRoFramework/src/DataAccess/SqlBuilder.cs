@@ -118,9 +118,12 @@ namespace PelraRo.Framework.DataAccess
 			return withTable ? Quote(entity.GetTableName(name)) + "." + column : column;
 		}
 
+		/// <summary>
+		/// 加引号的名称按Oracle保存未加引号名称的方式写成大写
+		/// </summary>
 		internal static string Quote(string name)
 		{
-			return "\"" + name + "\"";
+			return "\"" + name.ToUpperInvariant() + "\"";
 		}
 
 		/// <summary>
