@@ -48,6 +48,7 @@ namespace PelraRo.WebControls
 
 		protected override void OnPreRender(EventArgs e)
 		{					
+			base.OnPreRender(e);
 
 			// Registering under one key adds the picker script once per page, however many of
 			// these boxes it holds.

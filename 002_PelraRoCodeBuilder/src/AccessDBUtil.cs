@@ -142,7 +142,17 @@ namespace PelraRo.CodeBuilder
 			da.SelectCommand = new OleDbCommand("select * from ["+(tableName==null?"":tableName.Replace("]","]]"))+"]",conn,tran);
 			// FillSchema reads only column and key metadata, not rows. The PrimaryKey of this
 			// table is what IsPK later checks.
-			da.FillSchema(ds,SchemaType.Mapped,tableName);
+			try
+			{
+				da.FillSchema(ds,SchemaType.Mapped,tableName);
+			}
+			catch
+			{
+				// A failed read leaves no transaction or connection open.
+				tran.Rollback();
+				conn.Close();
+				throw;
+			}
 			DataTable tableSchema = ds.Tables[0];
 
 			// Restrictions are catalog, schema, table and column. Only the table name is fixed

@@ -150,9 +150,9 @@ namespace PelraRo.CodeBuilder
 		{
 			string sql = "select * from sys.user_tab_columns where table_name=:tableName";
 			DataTable dtColumns = GetDataTable(sql, TableNameParameter(tableName));
-			// Rows with a position belong to key constraints, so a column in a unique or foreign
-			// key is also counted as a key column here.
-			sql = "select * from sys.user_cons_columns where table_name=:tableName and position is not null";
+			// Only the columns of the table's primary key constraint (type P) count as key columns,
+			// not those of its unique or foreign keys.
+			sql = "select c.* from sys.user_cons_columns c, sys.user_constraints k where c.table_name=:tableName and k.table_name=c.table_name and k.constraint_name=c.constraint_name and k.constraint_type='P'";
 			DataTable dtPK = GetDataTable(sql, TableNameParameter(tableName));
 			sql = "select * from sys.user_col_comments where table_name=:tableName";
 			DataTable dtColComments = GetDataTable(sql, TableNameParameter(tableName));
@@ -228,9 +228,10 @@ namespace PelraRo.CodeBuilder
 			string dataType = dv[i]["DATA_TYPE"].ToString();
 			if(dataType == "NUMBER")
 			{
-				// A NUMBER with no scale maps to int and any stated scale, even 0, maps to double,
-				// e.g. NUMBER(10) with DATA_SCALE empty gives int, NUMBER(10,0) gives double.
-				if(dv[i]["DATA_SCALE"].ToString() == "")
+				// A NUMBER of scale 0 holds integers and maps to int; any other scale, or none as in
+				// a plain NUMBER, may hold fractions and maps to double, e.g. NUMBER(10) and
+				// NUMBER(10,0) give int, NUMBER and NUMBER(10,2) give double.
+				if(dv[i]["DATA_SCALE"].ToString() == "0")
 					dataType = "int";
 				else
 					dataType = "double";

@@ -190,9 +190,9 @@ namespace PelraRo.CodeBuilder
 			//SQLSERVER数据类型映射到.net数据类型
 			//底层类型
 			string type=dv[i]["field_type"].ToString().ToUpper();
-			// Any nonzero scale maps to double before the switch. For example, numeric(10,2) has
-			// scale 2 and becomes double, while numeric(10,0) keeps its type name.
-			if(dv[i]["scale"].ToString()!="0")
+			// Any nonzero scale, but a datetime's, maps to double before the switch. For example,
+			// numeric(10,2) has scale 2 and becomes double, while numeric(10,0) becomes decimal.
+			if(dv[i]["scale"].ToString()!="0" && type!="DATETIME")
 				type="double";
 			// Type names not listed here are returned in upper case as they stand, e.g. BIT stays
 			// "BIT".
@@ -202,6 +202,12 @@ namespace PelraRo.CodeBuilder
 					type="string";
 					break;
 				case "VARCHAR2":
+					type="string";
+					break;
+				case "NVARCHAR":
+					type="string";
+					break;
+				case "NCHAR":
 					type="string";
 					break;
 				case "NVARCHAR2":
@@ -228,13 +234,19 @@ namespace PelraRo.CodeBuilder
 				case "INT":
 					type="int";
 					break;
+				case "BIGINT":
+					type="long";
+					break;
 				case "int":
 					type="int";
 					break;
 				case "double":
 					type="double";
 					break;
-				case "decimal":
+				case "DECIMAL":
+					type="decimal";
+					break;
+				case "NUMERIC":
 					type="decimal";
 					break;
 				case "DATE":
@@ -271,6 +283,9 @@ namespace PelraRo.CodeBuilder
 			}
 			finally
 			{
+				// Closed even when Fill throws, so connections do not pile up.
+				if(cmd.Connection!=null)
+					cmd.Connection.Close();
 				adp=null;
 				cmd=null;
 			}

@@ -248,9 +248,12 @@ namespace PelraRo.CodeBuilder
 		{
 			// Each field is trimmed only for this emptiness check. The generators below use the
 			// raw text, so surrounding spaces end up in file names, namespaces and class names.
+			// GenerateBLL and GenerateDAL strip six characters ("Entity") off the entity name, so
+			// a shorter name counts as missing.
 			if (txtFile.Text.Trim() == "" ||
 				txtTableName.Text.Trim() == "" ||
 				txtEntityName.Text.Trim() == "" ||
+				txtEntityName.Text.Length < 6 ||
 				txtSystem.Text.Trim() == "")
 			{
 				MessageBox.Show("请输入相关参数!");
@@ -291,10 +294,9 @@ namespace PelraRo.CodeBuilder
 			string system = txtSystem.Text;
 			string tableName = txtTableName.Text;
 			string className = txtEntityName.Text;
-			// The folder text and the file name are joined with no separator added. The folder
-			// must therefore end with a backslash, as the default "c:\" does. For example,
-			// "c:\out" plus "UserEntity" writes "c:\outUserEntity.cs".
-			string fileName = txtFile.Text + txtEntityName.Text +".cs";
+			// The file is written inside the folder, whether or not its text ends with a
+			// separator. For example, "c:\out" plus "UserEntity" writes "c:\out\UserEntity.cs".
+			string fileName = System.IO.Path.Combine(txtFile.Text, txtEntityName.Text +".cs");
 			string enter = "\r\n";
 			string t1 = "\t";
 			string t2 = t1 + t1;
@@ -406,7 +408,7 @@ namespace PelraRo.CodeBuilder
 			// replaced. For example, "UserInfo" becomes "UserInfies". An empty name would make
 			// Substring throw, but the emptiness check in btnGenerate_Click runs first.
 			string newClass = className.Substring(0,className.Length-1)+"ies";
-			string fileName = txtFile.Text + newClass +".cs";
+			string fileName = System.IO.Path.Combine(txtFile.Text, newClass +".cs");
 			StringBuilder strContent = new StringBuilder();
 			System.IO.StreamWriter myWriter = new System.IO.StreamWriter(fileName,false,System.Text.Encoding.Unicode);
 			strContent.Append("/*"+enter);
@@ -507,15 +509,14 @@ namespace PelraRo.CodeBuilder
 		{
 			string system = txtSystem.Text;
 			// This strips exactly six trailing characters, the length of "Entity", then appends
-			// "BLL". For example, "UserEntity" becomes "UserBLL". An entity name shorter than six
-			// characters throws ArgumentOutOfRangeException. The files for the entity and its
-			// collection are already on disk by then.
+			// "BLL". For example, "UserEntity" becomes "UserBLL". btnGenerate_Click refuses an
+			// entity name shorter than six characters before any file is written.
 			string className = txtEntityName.Text.Substring(0,txtEntityName.Text.Length-6)+"BLL";
 			// The three characters just appended are removed again, giving the base name. For
 			// example, "UserBLL" becomes className1 "User" and className3 "user".
 			string className1 = className.Substring(0, className.Length-3);
 			string className3 = className1.ToLower();
-			string fileName = txtFile.Text + className +".cs";
+			string fileName = System.IO.Path.Combine(txtFile.Text, className +".cs");
 			// These names are rebuilt from the base name rather than taken from the text box. They
 			// match the generated entity and collection classes only when the entity name ends in
 			// "Entity".
@@ -756,7 +757,7 @@ namespace PelraRo.CodeBuilder
 			string className = txtEntityName.Text.Substring(0,txtEntityName.Text.Length-6)+"DAL";
 			string className1 = className.Substring(0, className.Length-3);
 			string className3 = className1.ToLower();
-			string fileName = txtFile.Text + className +".cs";
+			string fileName = System.IO.Path.Combine(txtFile.Text, className +".cs");
 			string DALName = className1+"Entities";
 			string enter = "\r\n";
 			string t1 = "\t";

@@ -314,6 +314,15 @@ namespace PelraRo.CodeBuilder
 		/// </summary>
 		private System.Data.DataTable m_dt = null;
 		/// <summary>
+		/// The tree node whose columns m_dt holds; Generate and Save take its name and
+		/// description, whichever node is selected since.
+		/// </summary>
+		private TreeNode m_node = null;
+		/// <summary>
+		/// The tree's tooltip; a new login replaces it.
+		/// </summary>
+		private ToolTip m_toolTip = null;
+		/// <summary>
 		/// Stays null until a login dialog returns OK, so actions that query the database need a
 		/// login first.
 		/// </summary>
@@ -375,7 +384,9 @@ namespace PelraRo.CodeBuilder
 		private void LoadDBInfo()
 		{
 			System.Data.DataTable dtTable = m_dbUtil.GetTables();
-			ToolTip tp = new ToolTip();
+			if(m_toolTip != null)
+				m_toolTip.Dispose();
+			ToolTip tp = m_toolTip = new ToolTip();
 
 			tp.AutoPopDelay = 5000;
 			tp.InitialDelay = 1000;
@@ -423,6 +434,7 @@ namespace PelraRo.CodeBuilder
 				if(tvMain.SelectedNode.GetNodeCount(false) == 0)
 				{
 					m_dt = m_dbUtil.GetColumns(tvMain.SelectedNode.Text);
+					m_node = tvMain.SelectedNode;
 					dgMain.DataSource = m_dt;
 				}
 			}	
@@ -492,9 +504,10 @@ namespace PelraRo.CodeBuilder
 			{
 				frmGenerate fg = new frmGenerate();
 				fg.m_dt = m_dt;
-				fg.m_desc = tvMain.SelectedNode.Tag.ToString();
-				fg.m_tableName = tvMain.SelectedNode.Text;
+				fg.m_desc = m_node.Tag.ToString();
+				fg.m_tableName = m_node.Text;
 				fg.ShowDialog();
+				fg.Dispose();
 			}
 		}
 
@@ -517,11 +530,17 @@ namespace PelraRo.CodeBuilder
 				// A DataTable can belong to only one DataSet, so the table is detached again below
 				// before m_dt is reused.
 				ds.Tables.Add(m_dt);
-				// The file name is built from the node caption, and an existing file of the same
-				// name is overwritten.
-				ds.WriteXml(System.IO.Path.Combine(Environment.CurrentDirectory, tvMain.SelectedNode.Text + "实体文件.xml"));
+				// The file name is built from the caption of the node the columns came from, and an
+				// existing file of the same name is overwritten.
+				try
+				{
+					ds.WriteXml(System.IO.Path.Combine(Environment.CurrentDirectory, m_node.Text + "实体文件.xml"));
+				}
+				finally
+				{
+					ds.Tables.Clear();
+				}
 				MessageBox.Show("文件已保存到" + Environment.CurrentDirectory);
-				ds.Tables.Clear();
 				ds = null;
 			}
 		}

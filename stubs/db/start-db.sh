@@ -65,7 +65,7 @@ GRANT ALL ON pelraro.* TO 'pelraro'@'127.0.0.1', 'pelraro'@'localhost';
 SQL
 client pelraro < "$ROOT/003_PelraRoFramework/sql/schema.sql"
 client < "$ROOT/stubs/db/oracle_catalog.sql"
-for view in user_tables user_views user_tab_columns user_cons_columns user_col_comments; do
+for view in user_tables user_views user_tab_columns user_constraints user_cons_columns user_col_comments; do
 	echo "GRANT SELECT ON sys.$view TO 'pelraro'@'127.0.0.1', 'pelraro'@'localhost';"
 done | client
 for f in "$ROOT"/005_PelraRoWCFWeb/sql/*.sql; do

@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.OracleClient;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -222,6 +223,28 @@ namespace PelraRo.Tests
 		}
 
 		[Fact]
+		public void DoubleClick_FlagsOnlyThePrimaryKey_AndTypesNumbersByScale()
+		{
+			using (OracleConnection conn = new OracleConnection("Data Source=pelraro;User ID=pelraro;Password=pelraro"))
+			{
+				conn.Open();
+				OracleCommand cmd = new OracleCommand();
+				cmd.Connection = conn;
+				cmd.CommandText = "CREATE TABLE IF NOT EXISTS t_codebuilder_keys (id VARCHAR(10) NOT NULL, code VARCHAR(10), "
+					+ "organ_id VARCHAR(50), qty INT, price DOUBLE, PRIMARY KEY (id), UNIQUE (code), "
+					+ "FOREIGN KEY (organ_id) REFERENCES t_system_organ (organ_id))";
+				cmd.ExecuteNonQuery();
+			}
+			OnUiThread(() =>
+			{
+				DataTable grid = Grid(LoggedIn("T_CODEBUILDER_KEYS"));
+				Assert.Equal(new object[] { true, false, false, false, false }, new[] { grid.Rows[0]["主键"],
+					grid.Rows[1]["主键"], grid.Rows[2]["主键"], grid.Rows[3]["主键"], grid.Rows[4]["主键"] });
+				Assert.Equal(new object[] { "int", "double" }, new[] { grid.Rows[3]["字段类型"], grid.Rows[4]["字段类型"] });
+			});
+		}
+
+		[Fact]
 		public void Generate_WithEditedEntityNames_WritesFourFilesThatCompileAgainstTheFramework()
 		{
 			string dir = NewFolder();
@@ -234,6 +257,9 @@ namespace PelraRo.Tests
 				grid[0, 2] = "OrganID";
 				grid[1, 2] = "OrganName";
 				grid[2, 2] = "OrganDesc";
+				// Another table clicked once: its columns are not loaded, so the grid's table is
+				// generated.
+				((TreeView)Get(main, "tvMain")).SelectedNode = TableNode(main, "T_SYSTEM_MENU");
 				Dialogs dialogs = new Dialogs()
 					.On<frmGenerate>(fg =>
 					{
@@ -268,6 +294,7 @@ namespace PelraRo.Tests
 
 			Type entity = Assembly.LoadFrom(options.OutputAssembly).GetType("PelraRo.WCF.Entity.OrganEntity");
 			Assert.NotNull(entity.GetProperty("OrganID"));
+			Assert.Contains("[ORMaping(TableName=\"T_SYSTEM_ORGAN\")]", File.ReadAllText(paths[0]));
 			Directory.Delete(dir, true);
 		}
 

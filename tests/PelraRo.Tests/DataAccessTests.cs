@@ -174,6 +174,19 @@ namespace PelraRo.Tests
 			query.PageIndex = 2;
 			Assert.NotEqual(page[0].DeptID, new DeptBLL().GetDepts(query)[0].DeptID);
 
+			// A prefix names the joined table of a column: c is the parent, p the department.
+			string child2ID = AddDept(prefix + "child2", organID, parentID);
+			QueryEntity byParent = new QueryEntity();
+			byParent.BuildQueryWhere("dept_name", CompareTypeEnum.Equal, prefix + "parent", "c");
+			byParent.BuildQueryGroup("dept_id", "c");
+			Assert.Equal(1, new DeptBLL().GetDeptsCount(byParent));
+			QueryEntity byParentName = new QueryEntity();
+			byParentName.BuildQueryWhere("dept_name", CompareTypeEnum.Like, prefix, "p");
+			// The parent's own parent name is NULL, which MariaDB sorts first.
+			byParentName.BuildQueryOrder("dept_name", OrderTypeEnum.Asc, "c");
+			Assert.Equal(prefix + "parent", new DeptBLL().GetDepts(byParentName)[0].DeptName);
+			new DeptBLL().Delete(child2ID);
+
 			DeptEntity read = new DeptBLL().GetEntity(childID);
 			read.DeptDesc = "desc";
 			new DeptBLL().Update(read);
@@ -190,7 +203,12 @@ namespace PelraRo.Tests
 			string deptName = NewName();
 			string deptID = AddDept(deptName, AddOrgan(NewName(), ""), "");
 			string name = NewName();
-			string userID = AddUser(name, deptID);
+			UserBLL bll = new UserBLL();
+			UserEntity added = new UserEntity();
+			added.UserName = name;
+			added.LoginName = name + "L";
+			added.LoginPassword = "pw";
+			string userID = bll.Insert(added, deptID);
 
 			// A query made without paging, as UserModify makes it, reads the user.
 			QueryEntity byID = Where("u.user_id", CompareTypeEnum.Equal, userID);
@@ -206,9 +224,11 @@ namespace PelraRo.Tests
 			sameLogin.LoginName = name + "L";
 			Assert.Throws<Error>(() => new UserBLL().Insert(sameLogin, deptID));
 
-			// A failing dept link (no dept key) rolls the user back too.
-			string orphan = NewName();
-			err = Assert.Throws<Error>(() => AddUser(orphan, null));
+			// A failing dept link (no dept key) rolls the user back too, also on a BLL that has
+			// committed a call before.
+			UserEntity orphanUser = new UserEntity();
+			string orphan = orphanUser.UserName = orphanUser.LoginName = NewName();
+			err = Assert.Throws<Error>(() => bll.Insert(orphanUser, null));
 			Assert.Equal(ErrorTypeEnum.TechError, err.ErrorType);
 			Assert.Equal(0, new UserBLL().GetEntitiesCount(Where("UserName", CompareTypeEnum.Equal, orphan)));
 

@@ -30,6 +30,28 @@ namespace PelraRo.Tests
 			if (fail)
 				throw new InvalidOperationException("after the insert");
 		}
+
+		/// <summary>An overload without [Transaction]: it shares Add's advice entry.</summary>
+		public string Add(string name)
+		{
+			return name;
+		}
+	}
+
+	/// <summary>An entity with an optional number.</summary>
+	[ORMaping(TableName = "t_counted")]
+	public class CountedEntity : BaseEntity
+	{
+		[ORMaping(FieldName = "amount", IsPK = false, IsSelected = true, IsInserted = true, IsUpdated = true)]
+		public int? Amount { get; set; }
+	}
+
+	public class CountedEntities : BaseEntities
+	{
+		public CountedEntities()
+		{
+			ID = new CountedEntity();
+		}
 	}
 
 	[MonitorAop]
@@ -148,6 +170,26 @@ namespace PelraRo.Tests
 			OrganEntity untouched = new OrganEntity();
 			untouched.ConvertFrom(byProperty);
 			Assert.Null(untouched.OrganID);
+
+			// Each foreach starts at the first entity.
+			int seen = 0;
+			foreach (OrganEntity each in organs)
+				seen++;
+			foreach (OrganEntity each in organs)
+				seen++;
+			Assert.Equal(4, seen);
+
+			// A nullable property takes the cell's value converted to its underlying type.
+			DataTable amounts = new DataTable();
+			amounts.Columns.Add("amount", typeof(decimal));
+			amounts.Rows.Add(3m);
+			CountedEntities counted = new CountedEntities();
+			counted.ConvertFrom(amounts);
+			foreach (CountedEntity each in counted)
+				Assert.Equal(3, each.Amount);
+			CountedEntity one = new CountedEntity();
+			one.ConvertFrom(amounts);
+			Assert.Equal(3, one.Amount);
 		}
 
 		[Fact]
@@ -158,6 +200,8 @@ namespace PelraRo.Tests
 			OrganWriter writer = new OrganWriter();
 			writer.Add(committed, false);
 			Assert.Throws<InvalidOperationException>(() => writer.Add(rolledBack, true));
+			// The overload without [Transaction] runs, outside the transaction handling.
+			Assert.Equal("plain", writer.Add("plain"));
 
 			QueryEntity query = new QueryEntity();
 			query.BuildQueryWhere("OrganName", CompareTypeEnum.Like, committed);

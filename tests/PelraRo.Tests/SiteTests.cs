@@ -3,6 +3,8 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
+using PelraRo.Framework.Extension.Organization;
 using Xunit;
 
 namespace PelraRo.Tests
@@ -73,11 +75,12 @@ namespace PelraRo.Tests
 				return Html;
 			}
 
-			public static Browser LogIn()
+			/// <summary>Logs in, by default as the site's demo user (sql/user.sql).</summary>
+			public static Browser LogIn(string loginName = "demo", string password = "demo")
 			{
 				Browser browser = new Browser();
 				browser.Get(SysManage + "Login.aspx");
-				browser.PostBack(SysManage + "Login.aspx", "txtUserName", "demo", "imgLogin.x", "5", "imgLogin.y", "5");
+				browser.PostBack(SysManage + "Login.aspx", "txtUserName", loginName, "txtPassword", password, "imgLogin.x", "5", "imgLogin.y", "5");
 				return browser;
 			}
 		}
@@ -151,6 +154,12 @@ namespace PelraRo.Tests
 			Assert.Contains("src=\"MenuBar.aspx\"", b.Html);
 			Assert.Contains("name=\"MenuTree\"", b.Html);
 			Assert.Contains("name=\"Main\"", b.Html);
+
+			// A wrong password keeps the visitor on the login page, not logged in.
+			b = Browser.LogIn("demo", "wrong");
+			Assert.EndsWith("Login.aspx", b.Url);
+			Assert.Contains("用户名或密码错误！", b.Html);
+			Assert.Contains("登录超时，请重新登录！", b.Get(SysManage + "Organ_Setup.aspx"));
 		}
 
 		[Fact]
@@ -169,6 +178,16 @@ namespace PelraRo.Tests
 			b.Get("Menu/MenuBar.aspx");
 			Assert.Contains("top.open('../Application/SysManage/Login.aspx', '_self');", b.PostBack("Menu/MenuBar.aspx", "__EVENTTARGET", "aLogoff"));
 			Assert.Contains("登录超时，请重新登录！", b.Get(SysManage + "Organ_Setup.aspx"));
+
+			// The bar greets a user by the name stored for them, as text.
+			TestSettings.Restore();
+			UserEntity user = new UserEntity();
+			user.UserName = "<b>" + NewTag() + "</b>";
+			user.LoginName = NewTag();
+			user.LoginPassword = "p";
+			new UserBLL().Insert(user, NewTag());
+			bar = Browser.LogIn(user.LoginName, "p").Get("Menu/MenuBar.aspx");
+			Assert.Contains("欢迎&nbsp;&nbsp;" + HttpUtility.HtmlEncode(user.UserName), bar);
 		}
 
 		[Fact]
@@ -292,7 +311,7 @@ namespace PelraRo.Tests
 			string html = new Browser().Get(SysManage + "Organ_Setup.aspx");
 
 			Assert.Contains("<TITLE>登录超时!</TITLE>", html);
-			Assert.Contains("/Application/SysManage/Login.aspx';", html);
+			Assert.Contains("top.location='" + Site + "Application/SysManage/Login.aspx';", html);
 			Assert.DoesNotContain("dgMain", html);
 		}
 	}

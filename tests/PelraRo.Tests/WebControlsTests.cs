@@ -113,6 +113,17 @@ namespace PelraRo.Tests
 			Assert.Matches("<input[^>]*onfocus=\"setday\\(this\\);\"[^>]*onkeypress=\"return false;\"[^>]*id=\"calEnd\"", html);
 			Assert.Equal(1, Count(html, "function setday(input)"));
 			Assert.Equal(1, Count(html, "function validate(input)"));
+
+			// A box's PreRender event runs as any text box's does.
+			bool preRendered = false;
+			html = Run(new HostPage { Build = (p, f) =>
+			{
+				WebCalendar cal = new WebCalendar { ID = "cal" };
+				cal.PreRender += (s, e) => preRendered = true;
+				f.Controls.Add(cal);
+			} });
+			Assert.True(preRendered);
+			Assert.Equal(1, Count(html, "function setday(input)"));
 		}
 
 		[Fact]

@@ -40,13 +40,20 @@ namespace PelraRo.Framework.App
             FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
             //创建文件读取器
             BinaryReader binaryReader = new BinaryReader(fs);
-            //从文件中读取的字节数组
-            byte[] bytes = binaryReader.ReadBytes((int)fs.Length);
-            //关闭对象
-            binaryReader.Close();
-            // The whole file is read into memory; the length is cast to int, so files over 2 GB
-            // cannot be read this way.
-            fs.Close();
+            byte[] bytes;
+            try
+            {
+                //从文件中读取的字节数组
+                bytes = binaryReader.ReadBytes((int)fs.Length);
+            }
+            finally
+            {
+                //关闭对象，读取出错时也关闭
+                binaryReader.Close();
+                // The whole file is read into memory; the length is cast to int, so files over 2 GB
+                // cannot be read this way.
+                fs.Close();
+            }
 
 
             return bytes;

@@ -186,7 +186,6 @@ namespace PelraRo.Framework.App
 			builder.DataSource = filePath ?? string.Empty;
 			builder["Extended Properties"] = "Excel 5.0;";
 			OleDbConnection conn = new OleDbConnection(builder.ConnectionString);
-			conn.Open();
 			if (sheetName == null || sheetName.Length <= 0)
 			{
                 throw new ArgumentException("sheetName MUST not be empty");
@@ -197,15 +196,23 @@ namespace PelraRo.Framework.App
                 throw new ArgumentException("sheetName contains an invalid character");
 			}
 
+			conn.Open();
+
 			//get data
 			string sqlString = string.Format("SELECT * FROM [{0}$]", sheetName);
 			OleDbCommand command = new OleDbCommand(sqlString, conn);
 			OleDbDataAdapter adapter = new OleDbDataAdapter(command);
-			// The connection is closed only if Fill returns normally.
-			adapter.Fill(res);
-
-			//close connection
-			conn.Close();
+			try
+			{
+				adapter.Fill(res);
+			}
+			finally
+			{
+				//close connection, also when Fill throws
+				adapter.Dispose();
+				command.Dispose();
+				conn.Close();
+			}
 
 			return res;
 		}

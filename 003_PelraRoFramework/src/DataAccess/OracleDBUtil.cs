@@ -481,12 +481,14 @@ namespace PelraRo.Framework.DataAccess
 
             try
             {
-                // If this fails, the connection opened above stays assigned, and later calls treat
-                // it as transactional.
                 m_oleTrans = m_oleConn.BeginTransaction(Converter.GetIsolationLevel(level));
             }
             catch (Exception exp)
             {
+                // The connection opened above is released, so later calls do not take it for a
+                // transaction's.
+                m_oleConn.Close();
+                m_oleConn = null;
                 Error error = new Error(exp.Message, m_connection, exp);
                 ErrorHandler.ThrowTechError(error);
             }

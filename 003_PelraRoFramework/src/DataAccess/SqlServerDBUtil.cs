@@ -444,11 +444,12 @@ namespace PelraRo.Framework.DataAccess {
 				ErrorHandler.ThrowTechError(err);
 			}
 			try {
-				// If the connection opened but the transaction could not start, m_oleConn stays
-				// set, so later calls treat it as an active transaction until Commit, Rollback or
-				// Dispose clears it.
 				m_oleTrans = m_oleConn.BeginTransaction(Converter.GetIsolationLevel(level));
 			} catch(Exception e) {
+				// The connection opened above is released, so later calls do not take it for a
+				// transaction's.
+				m_oleConn.Close();
+				m_oleConn = null;
 				Error err = new Error(e.Message,m_connection,e);
 				ErrorHandler.ThrowTechError(err);
 			}

@@ -37,7 +37,9 @@ namespace PelraRo.Framework.DataAccess
 
 		public void Rollback()
 		{
-			m_trans.Rollback();
+			// Nothing to roll back when the error came before BeginTransaction.
+			if(m_trans!=null)
+				m_trans.Rollback();
 		}
 	}
 }

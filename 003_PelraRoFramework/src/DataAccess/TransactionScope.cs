@@ -51,8 +51,12 @@ namespace PelraRo.Framework.DataAccess
 	
 		protected void Commit()
 		{
+			// A transaction of the scope's own ends here; the next call begins a new one.
 			if(!m_ignoreTrans)
+			{
 				m_trans.Commit();
+				m_trans=null;
+			}
 		}
 
 		protected void Rollback()
@@ -60,6 +64,8 @@ namespace PelraRo.Framework.DataAccess
 			// Nothing to roll back when the error came before BeginTransaction.
 			if(m_trans!=null)
 				m_trans.Rollback();
+			if(!m_ignoreTrans)
+				m_trans=null;
 		}
 	}
 }

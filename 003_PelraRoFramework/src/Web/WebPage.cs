@@ -68,13 +68,14 @@ namespace PelraRo.Framework.Web
 			Uri url = browser.Request.Url ;
 			if (url.IsDefaultPort==true)
 			{
-				appPath = appPath + "http://" + url.Host ; 
+				appPath = appPath + url.Scheme + "://" + url.Host ; 
 			}
 			else
 			{
-				appPath = appPath + "http://" + url.Host + ":" + url.Port.ToString() ;
+				appPath = appPath + url.Scheme + "://" + url.Host + ":" + url.Port.ToString() ;
 			}
-			appPath = appPath + browser.Request.ApplicationPath ;
+			// The root application's path "/" adds no slash: callers append "/...".
+			appPath = appPath + browser.Request.ApplicationPath.TrimEnd('/') ;
             
 			return appPath;
 		}
@@ -82,7 +83,7 @@ namespace PelraRo.Framework.Web
 		public static string GetCurrentPage()
 		{
 			// Port and query string are not included. Only the host and the request path are used.
-			return "http://" + System.Web.HttpContext.Current.Request.Url.Host + System.Web.HttpContext.Current.Request.Path;
+			return System.Web.HttpContext.Current.Request.Url.Scheme + "://" + System.Web.HttpContext.Current.Request.Url.Host + System.Web.HttpContext.Current.Request.Path;
 		}
 
         private bool m_isPermission = true;

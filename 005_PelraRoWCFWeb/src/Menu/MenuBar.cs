@@ -28,7 +28,7 @@ namespace PelraRo.WCF.Web.Menu
 
 				//显示登录信息		
 				lblLoginInfo.Text = DateTime.Now.ToString("yyyy-MM-dd") 
-					+ "&nbsp;&nbsp;欢迎&nbsp;&nbsp;" + GetCurrentSession().UserName;
+					+ "&nbsp;&nbsp;欢迎&nbsp;&nbsp;" + HttpUtility.HtmlEncode(GetCurrentSession().UserName);
 				
 				//装入菜单条
 				MenuBLL bllMenuBar = new MenuBLL();

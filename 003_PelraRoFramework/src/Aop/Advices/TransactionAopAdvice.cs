@@ -27,8 +27,11 @@ namespace PelraRo.Framework.Aop.Advices
 					= System.Attribute.GetCustomAttribute(callMsg.MethodBase, 
 						typeof(TransactionAttribute)) as TransactionAttribute;
 
-				tap.IsAopTransaction = true;
-				tap.IsoLationLevel = ta.IsoLationLevel;
+				// An overload without the attribute shares the name's advice entry: its call runs
+				// outside the transaction handling.
+				tap.IsAopTransaction = ta != null;
+				if(ta != null)
+					tap.IsoLationLevel = ta.IsoLationLevel;
 			}
 		}
 

@@ -77,11 +77,11 @@ namespace PelraRo.Framework.Common.Entities
             return m_values.Count;
         }
         /// <summary>
-        /// Returns this object, so only one enumeration can run at a time and Reset must be called
-        /// before enumerating again.
+        /// Returns this object, reset to the start, so only one enumeration can run at a time.
         /// </summary>
         public IEnumerator GetEnumerator()
         {			
+            Reset();
             return this;
         }
 
@@ -229,8 +229,9 @@ namespace PelraRo.Framework.Common.Entities
                         else
                         {
                             //如果序列化发生过，序列化后PropertyType为Object,那么通过反射赋值时会出错，故修改
+                            // A Nullable<T> property takes a value converted to T.
                             if (pi[j].PropertyType != typeof(object)) 
-                                obj = Convert.ChangeType(obj, pi[j].PropertyType);
+                                obj = Convert.ChangeType(obj, Nullable.GetUnderlyingType(pi[j].PropertyType) ?? pi[j].PropertyType);
                         }						
 
                         dataType.InvokeMember(pi[j].Name, BindingFlags.SetProperty | BindingFlags.Public | BindingFlags.Instance, null, this.GetEntity(i), new object[] { obj });

@@ -391,11 +391,11 @@ namespace PelraRo.Framework.Common.Entity
 					value = table.Rows[rowIndex][name];
 					// DBNull becomes null. Object-typed properties take the raw column value, and
 					// others are converted, e.g. a Decimal 3.0 read into an Int32 property becomes
-					// 3.
+					// 3, and into an int? property 3 as well.
 					if (value == DBNull.Value)
 						value = null;
 					else if (propinfo[i].PropertyType != typeof(object))
-						value = System.Convert.ChangeType(value, propinfo[i].PropertyType);
+						value = System.Convert.ChangeType(value, Nullable.GetUnderlyingType(propinfo[i].PropertyType) ?? propinfo[i].PropertyType);
 					t.InvokeMember(propinfo[i].Name, BindingFlags.SetProperty|BindingFlags.Public|BindingFlags.Instance, null, this, new object[] { value });
 				}
 			}

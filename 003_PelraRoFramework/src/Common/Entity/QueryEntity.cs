@@ -119,9 +119,10 @@ namespace PelraRo.Framework.Common.Entity
 		{
 			// Conditions are appended in call order. Each keeps DataTypeEnum.Default and
 			// BracketTypeEnum.NoBracket unless changed afterwards through WhereEntities. The value
-			// is stored as passed, null included.
+			// is stored as passed, null included. A prefix (a table name or alias) is joined to
+			// the field name with a dot, e.g. "p" and "dept_name" give p.dept_name.
 			QueryWhereEntity entity = new QueryWhereEntity();
-			entity.FieldName = fieldName;
+			entity.FieldName = fieldPrefix == null || fieldPrefix == "" ? fieldName : fieldPrefix + "." + fieldName;
 			entity.CompareType = compareType;
 			entity.FieldValue = fieldValue;
 			entity.LogicType = logic;
@@ -141,7 +142,7 @@ namespace PelraRo.Framework.Common.Entity
 		{
 			// Group fields are appended in call order, and duplicates are kept.
 			QueryGroupEntity entity = new QueryGroupEntity();
-			entity.FieldName = fieldName;
+			entity.FieldName = fieldPrefix == null || fieldPrefix == "" ? fieldName : fieldPrefix + "." + fieldName;
 			this.GroupEntities.Add(entity);
 		}
 
@@ -158,7 +159,7 @@ namespace PelraRo.Framework.Common.Entity
 		{
 			// Order fields are appended in call order, and duplicates are kept.
 			QueryOrderEntity entity = new QueryOrderEntity();
-			entity.FieldName = fieldName;
+			entity.FieldName = fieldPrefix == null || fieldPrefix == "" ? fieldName : fieldPrefix + "." + fieldName;
 			entity.OrderType = orderType;
 			this.OrderEntities.Add(entity);
 		}

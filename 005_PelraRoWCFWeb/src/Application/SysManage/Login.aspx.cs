@@ -57,13 +57,24 @@ namespace PelraRo.WCF.Web.Application.SysManage
 
 		private void imgLogin_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			//检查登录名和密码
+			QueryEntity query = new QueryEntity();
+			query.BuildQueryWhere("LoginName", CompareTypeEnum.Equal, txtUserName.Value);
+			UserEntities users = new UserBLL().GetEntities(query);
+			if (users.Count == 0 || users[0].LoginPassword != txtPassword.Value)
+			{
+				lblError.InnerText = "用户名或密码错误！";
+				return;
+			}
+
 			//设置当前会话
 			WebSession session = new WebSession();
-			session.UserName="演示用户";
+			session.UserID = users[0].UserID;
+			session.UserName = users[0].UserName;
 			Session["APPSession"] = session;
 
 			//设置认证权益
-			FormsAuthentication.SetAuthCookie("demo", false);
+			FormsAuthentication.SetAuthCookie(users[0].LoginName, false);
 
 			Response.Redirect("../../Menu/MenuWorkPlace.aspx");
 		}
