@@ -222,19 +222,25 @@ namespace PelraRo.Tests
 			});
 		}
 
-		[Fact]
-		public void DoubleClick_FlagsOnlyThePrimaryKey_AndTypesNumbersByScale()
+		/// <summary>Runs a statement on the database stand-in.</summary>
+		private static void Execute(string sql)
 		{
 			using (OracleConnection conn = new OracleConnection("Data Source=pelraro;User ID=pelraro;Password=pelraro"))
 			{
 				conn.Open();
 				OracleCommand cmd = new OracleCommand();
 				cmd.Connection = conn;
-				cmd.CommandText = "CREATE TABLE IF NOT EXISTS t_codebuilder_keys (id VARCHAR(10) NOT NULL, code VARCHAR(10), "
-					+ "organ_id VARCHAR(50), qty INT, price DOUBLE, PRIMARY KEY (id), UNIQUE (code), "
-					+ "FOREIGN KEY (organ_id) REFERENCES t_system_organ (organ_id))";
+				cmd.CommandText = sql;
 				cmd.ExecuteNonQuery();
 			}
+		}
+
+		[Fact]
+		public void DoubleClick_FlagsOnlyThePrimaryKey_AndTypesNumbersByScale()
+		{
+			Execute("CREATE TABLE IF NOT EXISTS t_codebuilder_keys (id VARCHAR(10) NOT NULL, code VARCHAR(10), "
+				+ "organ_id VARCHAR(50), qty INT, price DOUBLE, PRIMARY KEY (id), UNIQUE (code), "
+				+ "FOREIGN KEY (organ_id) REFERENCES t_system_organ (organ_id))");
 			OnUiThread(() =>
 			{
 				DataTable grid = Grid(LoggedIn("T_CODEBUILDER_KEYS"));
@@ -242,6 +248,7 @@ namespace PelraRo.Tests
 					grid.Rows[1]["主键"], grid.Rows[2]["主键"], grid.Rows[3]["主键"], grid.Rows[4]["主键"] });
 				Assert.Equal(new object[] { "int", "double" }, new[] { grid.Rows[3]["字段类型"], grid.Rows[4]["字段类型"] });
 			});
+			Execute("DROP TABLE t_codebuilder_keys");
 		}
 
 		[Fact]
