@@ -97,6 +97,15 @@ namespace PelraRo.Framework.Common.Entity
 			m_orderEntities.Clear();
 		}
 
+		/// <summary>
+		/// A prefix (a table name or alias) is joined to the field name with a dot, e.g. "p" and
+		/// "dept_name" give p.dept_name; without one the field name stands alone.
+		/// </summary>
+		private static string PrefixField(string fieldPrefix, string fieldName)
+		{
+			return fieldPrefix == null || fieldPrefix == "" ? fieldName : fieldPrefix + "." + fieldName;
+		}
+
 		#region 添加Where条件组合方法
 
 		public void BuildQueryWhere(string fieldName, CompareTypeEnum compareType, object fieldValue)
@@ -119,10 +128,9 @@ namespace PelraRo.Framework.Common.Entity
 		{
 			// Conditions are appended in call order. Each keeps DataTypeEnum.Default and
 			// BracketTypeEnum.NoBracket unless changed afterwards through WhereEntities. The value
-			// is stored as passed, null included. A prefix (a table name or alias) is joined to
-			// the field name with a dot, e.g. "p" and "dept_name" give p.dept_name.
+			// is stored as passed, null included.
 			QueryWhereEntity entity = new QueryWhereEntity();
-			entity.FieldName = fieldPrefix == null || fieldPrefix == "" ? fieldName : fieldPrefix + "." + fieldName;
+			entity.FieldName = PrefixField(fieldPrefix, fieldName);
 			entity.CompareType = compareType;
 			entity.FieldValue = fieldValue;
 			entity.LogicType = logic;
@@ -142,7 +150,7 @@ namespace PelraRo.Framework.Common.Entity
 		{
 			// Group fields are appended in call order, and duplicates are kept.
 			QueryGroupEntity entity = new QueryGroupEntity();
-			entity.FieldName = fieldPrefix == null || fieldPrefix == "" ? fieldName : fieldPrefix + "." + fieldName;
+			entity.FieldName = PrefixField(fieldPrefix, fieldName);
 			this.GroupEntities.Add(entity);
 		}
 
@@ -159,7 +167,7 @@ namespace PelraRo.Framework.Common.Entity
 		{
 			// Order fields are appended in call order, and duplicates are kept.
 			QueryOrderEntity entity = new QueryOrderEntity();
-			entity.FieldName = fieldPrefix == null || fieldPrefix == "" ? fieldName : fieldPrefix + "." + fieldName;
+			entity.FieldName = PrefixField(fieldPrefix, fieldName);
 			entity.OrderType = orderType;
 			this.OrderEntities.Add(entity);
 		}
