@@ -74,7 +74,7 @@ namespace PelraRo.WebControls
 					{
 						// Ceiling division, for example 25 records at 10 per page gives 2, then
 						// 2*10 < 25 raises it to 3.
-						this.PageCount = (int) (value / this.PageSize) ;
+						this.PageCount = value / this.PageSize ;
 						if (this.PageCount * this.PageSize < this.RecordCount)
 							this.PageCount = this.PageCount + 1;
 						if (this.PageCount < this.PageIndex)
@@ -202,7 +202,7 @@ namespace PelraRo.WebControls
 			lst.EnableViewState = false;
 			if (this.RecordCount > 0)
 			{
-				lst.SelectedIndexChanged+= new EventHandler(this.lst_SelectedIndexChanged);
+				lst.SelectedIndexChanged+= new EventHandler(this.lstPageSize_SelectedIndexChanged);
 				lst.AutoPostBack = true;
 				lst.Items.Add("10");
 				lst.Items.Add("20");
@@ -257,7 +257,7 @@ namespace PelraRo.WebControls
 			btn.Text = "首页";
 			btn.ForeColor = System.Drawing.Color.FromArgb(0, 0, 192);
 			btn.BorderStyle = BorderStyle.Solid;
-			btn.Attributes.Add("STYLE", "FONT-SIZE: 12px; FONT-FAMILY: 宋体, 'Microsoft Sans Serif'; HEIGHT: 15px; BACKGROUND-COLOR: transparent; CURSOR: " + cursor + "");
+			btn.Attributes.Add("STYLE", "FONT-SIZE: 12px; FONT-FAMILY: 宋体, 'Microsoft Sans Serif'; HEIGHT: 15px; BACKGROUND-COLOR: transparent; CURSOR: " + cursor);
 			btn.EnableViewState = false;
 			cellMain.Controls.Add(btn);
 
@@ -286,7 +286,7 @@ namespace PelraRo.WebControls
 			btn.Text = "上页";
 			btn.ForeColor = System.Drawing.Color.FromArgb(0, 0, 192);
 			btn.BorderStyle = BorderStyle.Solid;
-			btn.Attributes.Add("STYLE", "FONT-SIZE: 12px; FONT-FAMILY: 宋体, 'Microsoft Sans Serif'; HEIGHT: 15px; BACKGROUND-COLOR: transparent; CURSOR: " + cursor + "");
+			btn.Attributes.Add("STYLE", "FONT-SIZE: 12px; FONT-FAMILY: 宋体, 'Microsoft Sans Serif'; HEIGHT: 15px; BACKGROUND-COLOR: transparent; CURSOR: " + cursor);
 			btn.EnableViewState = false;
 			cellMain.Controls.Add(btn);
 
@@ -337,7 +337,7 @@ namespace PelraRo.WebControls
 			btn.Text = "下页";
 			btn.ForeColor = System.Drawing.Color.FromArgb(0, 0, 192);
 			btn.BorderStyle = BorderStyle.Solid;
-			btn.Attributes.Add("STYLE", "FONT-SIZE: 12px; FONT-FAMILY: 宋体, 'Microsoft Sans Serif'; HEIGHT: 15px; BACKGROUND-COLOR: transparent; CURSOR: " + cursor + "");
+			btn.Attributes.Add("STYLE", "FONT-SIZE: 12px; FONT-FAMILY: 宋体, 'Microsoft Sans Serif'; HEIGHT: 15px; BACKGROUND-COLOR: transparent; CURSOR: " + cursor);
 			btn.EnableViewState = false;
 			cellMain.Controls.Add(btn);
 
@@ -365,7 +365,7 @@ namespace PelraRo.WebControls
 			btn.Text = "末页";
 			btn.ForeColor = System.Drawing.Color.FromArgb(0, 0, 192);
 			btn.BorderStyle = BorderStyle.Solid;
-			btn.Attributes.Add("STYLE", "FONT-SIZE: 12px; FONT-FAMILY: 宋体, 'Microsoft Sans Serif'; HEIGHT: 15px; BACKGROUND-COLOR: transparent; CURSOR: " + cursor + "");
+			btn.Attributes.Add("STYLE", "FONT-SIZE: 12px; FONT-FAMILY: 宋体, 'Microsoft Sans Serif'; HEIGHT: 15px; BACKGROUND-COLOR: transparent; CURSOR: " + cursor);
 			btn.EnableViewState = false;
 			cellMain.Controls.Add(btn);
 
@@ -426,11 +426,10 @@ namespace PelraRo.WebControls
 			}
 		}
 
-		private void lst_SelectedIndexChanged(object sender, EventArgs e)
+		private void lstPageSize_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			this.ChildControlsCreated = false;
-			string SelectedValue = ((DropDownList) sender).SelectedValue;
-			this.PageSize = int.Parse(SelectedValue);
+			this.PageSize = int.Parse(((DropDownList) sender).SelectedValue);
 			// Assigning the count to itself reruns the setter, so the page count is recomputed for
 			// the new page size and the page index goes back to 1.
 			this.RecordCount = this.RecordCount;
@@ -442,8 +441,7 @@ namespace PelraRo.WebControls
 		{
 			// The page list only offers 1 to PageCount, so the parsed value stays in range.
 			this.ChildControlsCreated = false;
-			string SelectedValue = ((DropDownList) sender).SelectedValue;
-			this.PageIndex = int.Parse(SelectedValue);
+			this.PageIndex = int.Parse(((DropDownList) sender).SelectedValue);
 			this.OnPageIndexChanged(e);
 			CreateChildControls();
 		}
