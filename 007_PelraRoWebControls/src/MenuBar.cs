@@ -1,4 +1,3 @@
-using Microsoft.CSharp;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -49,7 +48,7 @@ namespace PelraRo.WebControls
 
 			// The script follows the table so its closing SetCurrentMenu call runs after every
 			// menu cell already exists in the page.
-			writer.Write(GetClicentScript());
+			writer.Write(GetClientScript());
 		}
 
 
@@ -64,19 +63,19 @@ namespace PelraRo.WebControls
 			Controls.Clear();
 			ClearChildViewState();
 
-			HtmlTable errorTable = new HtmlTable();
-			errorTable.Width = "100%";
-			errorTable.Height = "100%";
-			errorTable.Attributes.Add("bgcolor", "#f1f1f1");
-			errorTable.Attributes.Add("border", "1");
-			errorTable.Attributes.Add("bordercolor", "#f1f1f1");
-			errorTable.Attributes.Add("cellpadding", "0");
-			errorTable.Attributes.Add("cellspacing", "0");
-			errorTable.Attributes.Add("style", "BORDER-RIGHT: #999999 1px solid; BORDER-TOP: #999999 1px solid; BORDER-LEFT: #999999 1px solid; BORDER-BOTTOM: #999999 1px solid;");
+			HtmlTable menuTable = new HtmlTable();
+			menuTable.Width = "100%";
+			menuTable.Height = "100%";
+			menuTable.Attributes.Add("bgcolor", "#f1f1f1");
+			menuTable.Attributes.Add("border", "1");
+			menuTable.Attributes.Add("bordercolor", "#f1f1f1");
+			menuTable.Attributes.Add("cellpadding", "0");
+			menuTable.Attributes.Add("cellspacing", "0");
+			menuTable.Attributes.Add("style", "BORDER-RIGHT: #999999 1px solid; BORDER-TOP: #999999 1px solid; BORDER-LEFT: #999999 1px solid; BORDER-BOTTOM: #999999 1px solid;");
 
 			HtmlTableRow row = new HtmlTableRow();
 			row.Height = "15%";
-			errorTable.Rows.Add(row);
+			menuTable.Rows.Add(row);
 
 			row = new HtmlTableRow();
 			row.Height = "8%";
@@ -99,13 +98,13 @@ namespace PelraRo.WebControls
 			HtmlTableCell cell = new HtmlTableCell();
 			row.Cells.Add(cell);
 
-			errorTable.Rows.Add(row);
+			menuTable.Rows.Add(row);
 
 			row = new HtmlTableRow();
 			row.Height = "2%";
-			errorTable.Rows.Add(row);
+			menuTable.Rows.Add(row);
 
-			Controls.Add(errorTable);
+			Controls.Add(menuTable);
 		}
 
 		/// <summary>
@@ -113,7 +112,7 @@ namespace PelraRo.WebControls
 		/// with the given id; with init true the border stays plain and only the background
 		/// changes.
 		/// </summary>
-		private string GetClicentScript()
+		private string GetClientScript()
 		{
 			// SelectedIndex is written into the script as a cell id, so an index with no matching
 			// cell leaves getElementById returning null.

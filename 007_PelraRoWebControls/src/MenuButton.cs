@@ -141,8 +141,7 @@ namespace PelraRo.WebControls
 		/// </summary>
 		private string GetInnerText()
 		{
-			string retVal = "<a onClick=\"javascript:window.open('" + ButtonInstance.MenuUrl + "', '" + ButtonInstance.Target + "');\" title='" + ButtonInstance.Tooltip + "'>&nbsp;&nbsp;" + ButtonInstance.Text + "&nbsp;&nbsp;</a>";
-			return retVal;
+			return "<a onClick=\"javascript:window.open('" + ButtonInstance.MenuUrl + "', '" + ButtonInstance.Target + "');\" title='" + ButtonInstance.Tooltip + "'>&nbsp;&nbsp;" + ButtonInstance.Text + "&nbsp;&nbsp;</a>";
 		}
 
 	}

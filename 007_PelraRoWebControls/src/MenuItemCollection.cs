@@ -111,7 +111,7 @@ namespace PelraRo.WebControls
 		{
 			get
 			{
-				return (MenuItem)this.GetItem(m_position);
+				return this.GetItem(m_position);
 			}
 		}
 
