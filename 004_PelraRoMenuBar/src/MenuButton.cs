@@ -79,21 +79,21 @@ namespace PelraRo.MenuBar
         /// </summary>
         public override Control Generate()
         {
-            HtmlTableCell div_cell = new HtmlTableCell();
-            div_cell.InnerHtml = GetInnerText();
-            div_cell.Width = "1%";
-            div_cell.NoWrap = true;
-            div_cell.Attributes.Add("align", "center");
-            div_cell.Attributes.Add("valign", "center");
-            div_cell.Attributes.Add("style", GetStandardStyle());
+            HtmlTableCell cell = new HtmlTableCell();
+            cell.InnerHtml = GetInnerText();
+            cell.Width = "1%";
+            cell.NoWrap = true;
+            cell.Attributes.Add("align", "center");
+            cell.Attributes.Add("valign", "center");
+            cell.Attributes.Add("style", GetStandardStyle());
             // The hover scripts set the same four borders and background that the standard style
             // starts with, so leaving the cell restores how it first looked.
-            div_cell.Attributes.Add("OnMouseOver", GetMouseOverStyle());
-            div_cell.Attributes.Add("OnMouseOut", GetMouseOutStyle());
+            cell.Attributes.Add("OnMouseOver", GetMouseOverStyle());
+            cell.Attributes.Add("OnMouseOut", GetMouseOutStyle());
             // The click script comes from the wrapped entry, not from this instance.
-            div_cell.Attributes.Add("OnClick" , ButtonInstance.MenuScript );
+            cell.Attributes.Add("OnClick" , ButtonInstance.MenuScript );
             
-            return div_cell;
+            return cell;
         }	
         protected override string GetStandardStyle()
         {
@@ -127,8 +127,7 @@ namespace PelraRo.MenuBar
         /// </summary>
         private string GetInnerText()
         {
-            string inner_text = "<a title='" + ButtonInstance.MenuDesc + "'>&nbsp;&nbsp;" + ButtonInstance.MenuText + "&nbsp;&nbsp;</a>";
-            return inner_text;
+            return "<a title='" + ButtonInstance.MenuDesc + "'>&nbsp;&nbsp;" + ButtonInstance.MenuText + "&nbsp;&nbsp;</a>";
         }
     }
 }

@@ -73,7 +73,7 @@ namespace PelraRo.MenuBar
         public IEnumerator GetEnumerator()
         {
             Reset();
-            return (IEnumerator)this;
+            return this;
         }
 
         public void Reset()

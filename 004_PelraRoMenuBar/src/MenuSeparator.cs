@@ -41,17 +41,17 @@ namespace PelraRo.MenuBar
 
         public override Control Generate()
         {
-            HtmlTableCell div_cell = new HtmlTableCell();
+            HtmlTableCell cell = new HtmlTableCell();
             // A fixed 10px keeps the divider narrow; the HTML inside may still make the cell
             // wider.
-            div_cell.Width = "10px";
-            div_cell.NoWrap = true;
-            div_cell.InnerHtml = SeparatorInstance.SeparatorChar;
-            div_cell.Attributes.Add("align", "center");
-            div_cell.Attributes.Add("valign", "center");
-            div_cell.Attributes.Add("style", GetStandardStyle());
+            cell.Width = "10px";
+            cell.NoWrap = true;
+            cell.InnerHtml = SeparatorInstance.SeparatorChar;
+            cell.Attributes.Add("align", "center");
+            cell.Attributes.Add("valign", "center");
+            cell.Attributes.Add("style", GetStandardStyle());
 
-            return div_cell;
+            return cell;
         }
         protected override string GetStandardStyle()
         {
