@@ -8,7 +8,7 @@ namespace PelraRo.CodeBuilder
 
 	public class AccessDBUtil:IDBUtil
 	{
-		#region ExecDBUtil成员
+		#region IDBUtil成员
 		private string m_server;
 		public string Server
 		{
@@ -157,8 +157,8 @@ namespace PelraRo.CodeBuilder
 
 			// Restrictions are catalog, schema, table and column. Only the table name is fixed
 			// here.
-			DataTable templeDataTable = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] {null,null,tableName,null});
-			DataView dv = templeDataTable.DefaultView;
+			DataTable columnSchema = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] {null,null,tableName,null});
+			DataView dv = columnSchema.DefaultView;
 			// Sorting by ordinal puts the rows in the table's declared column order.
 			dv.Sort = "ORDINAL_POSITION ASC"; 
 			DataTable dt = new DataTable();

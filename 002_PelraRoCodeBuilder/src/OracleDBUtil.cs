@@ -62,22 +62,22 @@ namespace PelraRo.CodeBuilder
 		/// <returns>数据库连接</returns>
 		private OracleConnection OpenConnection()
 		{
-			OracleConnection sqlcn;
+			OracleConnection conn;
 			try
 			{
-				sqlcn = new OracleConnection();
-				sqlcn.ConnectionString = GetConnectionString();	
+				conn = new OracleConnection();
+				conn.ConnectionString = GetConnectionString();	
 				// A new connection is always closed here, so this check always opens it.
-				if(sqlcn.State != ConnectionState.Open)
-					sqlcn.Open();
+				if(conn.State != ConnectionState.Open)
+					conn.Open();
 			}
 			catch(System.Exception ex)
 			{
-				sqlcn = null;
+				conn = null;
 				// Rethrowing this way resets the stack trace to this method.
 				throw ex;
 			}
-			return sqlcn;
+			return conn;
 		}
 
 		/// <summary>

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using System.Data;
-using System.Data.SqlClient;
-using System.Data.OracleClient;
 
 namespace PelraRo.CodeBuilder
 {
@@ -18,7 +16,7 @@ namespace PelraRo.CodeBuilder
 		private System.Windows.Forms.TextBox txtEntityName;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.TextBox txtTableName;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button btnExit;
 		private System.Windows.Forms.CheckBox chkDAL;
 		private System.Windows.Forms.CheckBox chkBLL;
 		private System.Windows.Forms.TextBox txtSystem;
@@ -29,7 +27,7 @@ namespace PelraRo.CodeBuilder
 		public string m_desc;
 		public string m_tableName;
 		public DataTable m_dt;
-		private System.Windows.Forms.CheckBox checkBox1;
+		private System.Windows.Forms.CheckBox chkEntity;
 		/// <summary>
 		/// 必需的设计器变量。
 		/// </summary>
@@ -69,7 +67,7 @@ namespace PelraRo.CodeBuilder
 			this.txtEntityName = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
 			this.txtTableName = new System.Windows.Forms.TextBox();
-			this.button1 = new System.Windows.Forms.Button();
+			this.btnExit = new System.Windows.Forms.Button();
 			this.chkDAL = new System.Windows.Forms.CheckBox();
 			this.chkBLL = new System.Windows.Forms.CheckBox();
 			this.txtSystem = new System.Windows.Forms.TextBox();
@@ -77,7 +75,7 @@ namespace PelraRo.CodeBuilder
 			this.label3 = new System.Windows.Forms.Label();
 			this.txtFile = new System.Windows.Forms.TextBox();
 			this.btnGenerate = new System.Windows.Forms.Button();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.chkEntity = new System.Windows.Forms.CheckBox();
 			this.SuspendLayout();
 			// 
 			// label4
@@ -114,13 +112,13 @@ namespace PelraRo.CodeBuilder
 			this.txtTableName.TabIndex = 11;
 			this.txtTableName.Text = "";
 			// 
-			// button1
+			// btnExit
 			// 
-			this.button1.Location = new System.Drawing.Point(400, 240);
-			this.button1.Name = "button1";
-			this.button1.TabIndex = 29;
-			this.button1.Text = "退出";
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.btnExit.Location = new System.Drawing.Point(400, 240);
+			this.btnExit.Name = "btnExit";
+			this.btnExit.TabIndex = 29;
+			this.btnExit.Text = "退出";
+			this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
 			// 
 			// chkDAL
 			// 
@@ -184,23 +182,23 @@ namespace PelraRo.CodeBuilder
 			this.btnGenerate.Text = "生成";
 			this.btnGenerate.Click += new System.EventHandler(this.btnGenerate_Click);
 			// 
-			// checkBox1
+			// chkEntity
 			// 
-			this.checkBox1.Checked = true;
-			this.checkBox1.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.checkBox1.Enabled = false;
-			this.checkBox1.Location = new System.Drawing.Point(40, 204);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(88, 24);
-			this.checkBox1.TabIndex = 30;
-			this.checkBox1.Text = "生成Entity";
+			this.chkEntity.Checked = true;
+			this.chkEntity.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.chkEntity.Enabled = false;
+			this.chkEntity.Location = new System.Drawing.Point(40, 204);
+			this.chkEntity.Name = "chkEntity";
+			this.chkEntity.Size = new System.Drawing.Size(88, 24);
+			this.chkEntity.TabIndex = 30;
+			this.chkEntity.Text = "生成Entity";
 			// 
 			// frmGenerate
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
 			this.ClientSize = new System.Drawing.Size(514, 288);
-			this.Controls.Add(this.checkBox1);
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.chkEntity);
+			this.Controls.Add(this.btnExit);
 			this.Controls.Add(this.chkDAL);
 			this.Controls.Add(this.chkBLL);
 			this.Controls.Add(this.txtSystem);
@@ -239,7 +237,7 @@ namespace PelraRo.CodeBuilder
 			txtEntityName.Text = m_tableName + "Entity";
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnExit_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}
@@ -403,7 +401,7 @@ namespace PelraRo.CodeBuilder
 			string system = txtSystem.Text;
 			string className = txtEntityName.Text;
 			// This drops the last character of the entity name and appends "ies". For example,
-			// "UserEntity" becomes "UserEntities", which matches the DALName1 name built in
+			// "UserEntity" becomes "UserEntities", which matches the entitiesName built in
 			// GenerateBLL. A name ending in anything other than "y" still has its last letter
 			// replaced. For example, "UserInfo" becomes "UserInfies". An empty name would make
 			// Substring throw, but the emptiness check in btnGenerate_Click runs first.
@@ -513,15 +511,15 @@ namespace PelraRo.CodeBuilder
 			// entity name shorter than six characters before any file is written.
 			string className = txtEntityName.Text.Substring(0,txtEntityName.Text.Length-6)+"BLL";
 			// The three characters just appended are removed again, giving the base name. For
-			// example, "UserBLL" becomes className1 "User" and className3 "user".
-			string className1 = className.Substring(0, className.Length-3);
-			string className3 = className1.ToLower();
+			// example, "UserBLL" becomes baseName "User" and variableName "user".
+			string baseName = className.Substring(0, className.Length-3);
+			string variableName = baseName.ToLower();
 			string fileName = System.IO.Path.Combine(txtFile.Text, className +".cs");
 			// These names are rebuilt from the base name rather than taken from the text box. They
 			// match the generated entity and collection classes only when the entity name ends in
 			// "Entity".
-			string DALName = className1+"Entity";
-			string DALName1 = className1+ "Entities";
+			string entityName = baseName+"Entity";
+			string entitiesName = baseName+ "Entities";
 			string enter = "\r\n";
 			string t1 = "\t";
 			string t2 = t1 + t1;
@@ -560,44 +558,44 @@ namespace PelraRo.CodeBuilder
 			strContent.Append(t2+"/// <summary>"+enter);
 			strContent.Append(t2+"/// 获取实体"+enter);
 			strContent.Append(t2+"/// </summary>"+enter);
-			strContent.Append(t2+"/// <param name=\""+className3+"ID\">ID</param>"+enter);
+			strContent.Append(t2+"/// <param name=\""+variableName+"ID\">ID</param>"+enter);
 			strContent.Append(t2+"/// <returns>实体</returns>"+enter);
-			strContent.Append(t2+"public "+DALName+" GetEntity(string "+className3+"ID)"+enter);
+			strContent.Append(t2+"public "+entityName+" GetEntity(string "+variableName+"ID)"+enter);
 			strContent.Append(t2+"{"+enter);
-			strContent.Append(t3+className1+"DAL dal = new "+className1+"DAL();"+enter);
-			strContent.Append(t3+DALName+" "+className3+" = new "+DALName+"();"+enter);
+			strContent.Append(t3+baseName+"DAL dal = new "+baseName+"DAL();"+enter);
+			strContent.Append(t3+entityName+" "+variableName+" = new "+entityName+"();"+enter);
 			strContent.Append(t3+"try" + enter);
 			strContent.Append(t3 + "{" + enter);
 			// The generated code assumes the entity has a property named base name plus "ID", such
 			// as UserID. That property exists only if some row's 实体名称 produces that name.
-			strContent.Append(t4+className3+"."+className1+"ID = "+className3+"ID;"+enter);
-			strContent.Append(t4+className3+".ConvertFrom(dal.GetEntity("+className3+"));"+enter);
+			strContent.Append(t4+variableName+"."+baseName+"ID = "+variableName+"ID;"+enter);
+			strContent.Append(t4+variableName+".ConvertFrom(dal.GetEntity("+variableName+"));"+enter);
 			strContent.Append(t3+"}" + enter);
 			strContent.Append(t3 + "catch (Exception ex)" + enter);
 			strContent.Append(t3 + "{" + enter);
 			strContent.Append(t4+"ErrorHandler.HandleError(ex);"+enter);
 			strContent.Append(t3 + "}" + enter);
-			strContent.Append(t3+"return "+ className3 +";"+enter);
+			strContent.Append(t3+"return "+ variableName +";"+enter);
 			strContent.Append(t2+"}"+enter +enter);
 			strContent.Append(t2+"/// <summary>"+enter);
 			strContent.Append(t2+"/// 获取实体集合"+enter);
 			strContent.Append(t2+"/// </summary>"+enter);
 			strContent.Append(t2+"/// <param name=\"query\">条件</param>"+enter);
 			strContent.Append(t2+"/// <returns>实体集合</returns>"+enter);
-			strContent.Append(t2+"public " + DALName1 + " GetEntities(QueryEntity query)" + enter);
+			strContent.Append(t2+"public " + entitiesName + " GetEntities(QueryEntity query)" + enter);
 			strContent.Append(t2+"{"+enter);
-			strContent.Append(t3+className1+"DAL dal = new "+className1+"DAL();"+enter);
-			strContent.Append(t3+DALName+" "+className3+" = new "+DALName+"();"+enter);
-			strContent.Append(t3+DALName1+" "+className3+"s = new "+DALName1+"();"+enter);
+			strContent.Append(t3+baseName+"DAL dal = new "+baseName+"DAL();"+enter);
+			strContent.Append(t3+entityName+" "+variableName+" = new "+entityName+"();"+enter);
+			strContent.Append(t3+entitiesName+" "+variableName+"s = new "+entitiesName+"();"+enter);
 			strContent.Append(t3+"try" + enter);
 			strContent.Append(t3 + "{" + enter);
-			strContent.Append(t4+className3+"s.ConvertFrom(dal.GetEntities("+className3+", query));"+enter);
+			strContent.Append(t4+variableName+"s.ConvertFrom(dal.GetEntities("+variableName+", query));"+enter);
 			strContent.Append(t3 + "}" + enter);
 			strContent.Append(t3 + "catch (Exception ex)" + enter);
 			strContent.Append(t3 + "{" + enter);
 			strContent.Append(t4+"ErrorHandler.HandleError(ex);"+enter);
 			strContent.Append(t3 + "}" + enter);
-			strContent.Append(t3+"return "+className3+"s;"+enter);
+			strContent.Append(t3+"return "+variableName+"s;"+enter);
 			strContent.Append(t2+"}"+enter+enter);
 
 			strContent.Append(t2+"/// <summary>"+enter);
@@ -607,11 +605,11 @@ namespace PelraRo.CodeBuilder
 			strContent.Append(t2+"public int GetEntitiesCount(QueryEntity query)"+enter);
 			strContent.Append(t2+"{"+enter);
 			strContent.Append(t3+"int count = 0;"+enter);
-			strContent.Append(t3+className1+"DAL dal = new "+className1+"DAL();"+enter);
-			strContent.Append(t3+DALName+" "+className3+" = new "+DALName+"();"+enter);
+			strContent.Append(t3+baseName+"DAL dal = new "+baseName+"DAL();"+enter);
+			strContent.Append(t3+entityName+" "+variableName+" = new "+entityName+"();"+enter);
 			strContent.Append(t3+"try" + enter);
 			strContent.Append(t3 + "{" + enter);
-			strContent.Append(t4+"count = dal.GetEntitiesCount("+className3+", query);"+enter);
+			strContent.Append(t4+"count = dal.GetEntitiesCount("+variableName+", query);"+enter);
 			strContent.Append(t3 + "}" + enter);
 			strContent.Append(t3 + "catch (Exception ex)" + enter);
 			strContent.Append(t3 + "{" + enter);
@@ -623,11 +621,11 @@ namespace PelraRo.CodeBuilder
 			strContent.Append(t2+"/// <summary>"+enter);
 			strContent.Append(t2+"/// 新增"+enter);
 			strContent.Append(t2+"/// </summary>"+enter);
-			strContent.Append(t2+"/// <param name=\""+className3+"\">实体</param>"+enter);
+			strContent.Append(t2+"/// <param name=\""+variableName+"\">实体</param>"+enter);
 			strContent.Append(t2+"/// <returns>主键ID</returns>"+enter);
-			strContent.Append(t2+"public string Insert("+className1+"Entity "+className3+")"+enter);
+			strContent.Append(t2+"public string Insert("+baseName+"Entity "+variableName+")"+enter);
 			strContent.Append(t2+"{"+enter);
-			strContent.Append(t3+className1+"DAL dal = new "+className1+"DAL();"+enter);
+			strContent.Append(t3+baseName+"DAL dal = new "+baseName+"DAL();"+enter);
 			strContent.Append(t3+"try" + enter);
 			strContent.Append(t3 + "{" + enter);
 			// In the generated code, the DAL joins the transaction opened by this BLL before any
@@ -637,8 +635,8 @@ namespace PelraRo.CodeBuilder
 			strContent.Append(t4+""+enter);
 			// The new key is taken from dal.GetGuid and stored on the entity before the insert.
 			// Insert returns that same property.
-			strContent.Append(t4+className3+"."+className1+"ID = dal.GetGuid();"+enter);
-			strContent.Append(t4+"dal.InsertEntity("+className3+");"+enter);
+			strContent.Append(t4+variableName+"."+baseName+"ID = dal.GetGuid();"+enter);
+			strContent.Append(t4+"dal.InsertEntity("+variableName+");"+enter);
 			strContent.Append(t4+""+enter);
 			strContent.Append(t4+"this.Commit();"+enter);
 			strContent.Append(t3 + "}" + enter);
@@ -647,21 +645,21 @@ namespace PelraRo.CodeBuilder
 			strContent.Append(t4+"this.Rollback();"+enter);
 			strContent.Append(t4+"ErrorHandler.HandleError(ex);" + enter);
 			strContent.Append(t3 + "}" + enter);
-			strContent.Append(t3 +"return "+ className3 +"."+className1+"ID;"+enter);
+			strContent.Append(t3 +"return "+ variableName +"."+baseName+"ID;"+enter);
 			strContent.Append(t2+"}"+enter+enter);
 
 			strContent.Append(t2+"/// <summary>"+enter);
 			strContent.Append(t2+"/// 更新"+enter);
 			strContent.Append(t2+"/// </summary>"+enter);
-			strContent.Append(t2+"/// <param name=\""+className3+"\">实体</param>"+enter);
-			strContent.Append(t2+"public void Update(" + DALName + " " + className3 + ")" + enter);
+			strContent.Append(t2+"/// <param name=\""+variableName+"\">实体</param>"+enter);
+			strContent.Append(t2+"public void Update(" + entityName + " " + variableName + ")" + enter);
 			strContent.Append(t2+"{"+enter);
-			strContent.Append(t3+className1+"DAL dal = new "+className1+"DAL();"+enter);
+			strContent.Append(t3+baseName+"DAL dal = new "+baseName+"DAL();"+enter);
 			strContent.Append(t3+"try" + enter);
 			strContent.Append(t3 + "{" + enter);
 			strContent.Append(t4+"dal.SyncTrans(this.BeginTransaction());"+enter);
 			strContent.Append(t4+""+enter);
-			strContent.Append(t4+"dal.UpdateEntity("+className3+");"+enter);
+			strContent.Append(t4+"dal.UpdateEntity("+variableName+");"+enter);
 			strContent.Append(t4+""+enter);
 			strContent.Append(t4+"this.Commit();"+enter);
 			strContent.Append(t3 + "}" + enter);
@@ -675,16 +673,16 @@ namespace PelraRo.CodeBuilder
 			strContent.Append(t2+"/// <summary>"+enter);
 			strContent.Append(t2+"/// 更新"+enter);
 			strContent.Append(t2+"/// </summary>"+enter);
-			strContent.Append(t2+"/// <param name=\""+className3+"\">实体</param>"+enter);
+			strContent.Append(t2+"/// <param name=\""+variableName+"\">实体</param>"+enter);
 			strContent.Append(t2+"/// <param name=\"query\">条件</param>"+enter);
-			strContent.Append(t2+"public void Update(" + DALName + " " + className3 + ", QueryEntity query)" + enter);
+			strContent.Append(t2+"public void Update(" + entityName + " " + variableName + ", QueryEntity query)" + enter);
 			strContent.Append(t2+"{"+enter);
-			strContent.Append(t3+className1+"DAL dal = new "+className1+"DAL();"+enter);
+			strContent.Append(t3+baseName+"DAL dal = new "+baseName+"DAL();"+enter);
 			strContent.Append(t3+"try" + enter);
 			strContent.Append(t3 + "{" + enter);
 			strContent.Append(t4+"dal.SyncTrans(this.BeginTransaction());"+enter);
 			strContent.Append(t4+""+enter);
-			strContent.Append(t4+"dal.UpdateEntity("+className3+", query);"+enter);
+			strContent.Append(t4+"dal.UpdateEntity("+variableName+", query);"+enter);
 			strContent.Append(t4+""+enter);
 			strContent.Append(t4+"this.Commit();"+enter);
 			strContent.Append(t3 + "}" + enter);
@@ -698,17 +696,17 @@ namespace PelraRo.CodeBuilder
 			strContent.Append(t2+"/// <summary>"+enter);
 			strContent.Append(t2+"/// 删除"+enter);
 			strContent.Append(t2+"/// </summary>"+enter);
-			strContent.Append(t2+"/// <param name=\""+className3+"ID\">ID</param>"+enter);
-			strContent.Append(t2+"public void Delete(string "+className3+"ID)"+enter);
+			strContent.Append(t2+"/// <param name=\""+variableName+"ID\">ID</param>"+enter);
+			strContent.Append(t2+"public void Delete(string "+variableName+"ID)"+enter);
 			strContent.Append(t2+"{"+enter);
-			strContent.Append(t3+className1+"DAL dal = new "+className1+"DAL();"+enter);
-			strContent.Append(t3+DALName+" "+className3+" = new "+DALName+"();"+enter);
+			strContent.Append(t3+baseName+"DAL dal = new "+baseName+"DAL();"+enter);
+			strContent.Append(t3+entityName+" "+variableName+" = new "+entityName+"();"+enter);
 			strContent.Append(t3+"try" + enter);
 			strContent.Append(t3 + "{" + enter);
 			strContent.Append(t4+"dal.SyncTrans(this.BeginTransaction());"+enter);
 			strContent.Append(t4+""+enter);
-			strContent.Append(t4+className3+"."+className1+"ID = "+className3+"ID;"+enter);
-			strContent.Append(t4+"dal.DeleteEntity("+className3+");"+enter);
+			strContent.Append(t4+variableName+"."+baseName+"ID = "+variableName+"ID;"+enter);
+			strContent.Append(t4+"dal.DeleteEntity("+variableName+");"+enter);
 			strContent.Append(t4+""+enter);
 			strContent.Append(t4+"this.Commit();"+enter);
 			strContent.Append(t3 + "}" + enter);
@@ -725,13 +723,13 @@ namespace PelraRo.CodeBuilder
 			strContent.Append(t2+"/// <param name=\"query\">条件</param>"+enter);
 			strContent.Append(t2+"public void Delete(QueryEntity query)" + enter);
 			strContent.Append(t2+"{"+enter);
-			strContent.Append(t3+className1+"DAL dal = new "+className1+"DAL();"+enter);
-			strContent.Append(t3+DALName+" "+className3+" = new "+DALName+"();"+enter);
+			strContent.Append(t3+baseName+"DAL dal = new "+baseName+"DAL();"+enter);
+			strContent.Append(t3+entityName+" "+variableName+" = new "+entityName+"();"+enter);
 			strContent.Append(t3+"try" + enter);
 			strContent.Append(t3 + "{" + enter);
 			strContent.Append(t4+"dal.SyncTrans(this.BeginTransaction());"+enter);
 			strContent.Append(t4+""+enter);
-			strContent.Append(t4+"dal.DeleteEntity("+className3+", query);"+enter);
+			strContent.Append(t4+"dal.DeleteEntity("+variableName+", query);"+enter);
 			strContent.Append(t4+""+enter);
 			strContent.Append(t4+"this.Commit();"+enter);
 			strContent.Append(t3 + "}" + enter);
@@ -755,10 +753,7 @@ namespace PelraRo.CodeBuilder
 			// This uses the same six-character strip as GenerateBLL. For example, "UserEntity"
 			// becomes "UserDAL", and the BLL code instantiates that name.
 			string className = txtEntityName.Text.Substring(0,txtEntityName.Text.Length-6)+"DAL";
-			string className1 = className.Substring(0, className.Length-3);
-			string className3 = className1.ToLower();
 			string fileName = System.IO.Path.Combine(txtFile.Text, className +".cs");
-			string DALName = className1+"Entities";
 			string enter = "\r\n";
 			string t1 = "\t";
 			string t2 = t1 + t1;

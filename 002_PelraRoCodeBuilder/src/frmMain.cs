@@ -14,8 +14,8 @@ namespace PelraRo.CodeBuilder
 		private System.Windows.Forms.Panel pnlMain;
 		private System.Windows.Forms.MainMenu mainMenu;
 		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem mnuOpen;
-		private System.Windows.Forms.MenuItem menuItem3;
+		private System.Windows.Forms.MenuItem mnuLogin;
+		private System.Windows.Forms.MenuItem mnuExit;
 		private System.Windows.Forms.MenuItem menuItem4;
 		private System.Windows.Forms.MenuItem menuItem5;
 		private System.Windows.Forms.MenuItem menuItem6;
@@ -86,8 +86,8 @@ namespace PelraRo.CodeBuilder
 			this.tbExit = new System.Windows.Forms.ToolBarButton();
 			this.mainMenu = new System.Windows.Forms.MainMenu();
 			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.mnuOpen = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.mnuLogin = new System.Windows.Forms.MenuItem();
+			this.mnuExit = new System.Windows.Forms.MenuItem();
 			this.menuItem4 = new System.Windows.Forms.MenuItem();
 			this.menuItem5 = new System.Windows.Forms.MenuItem();
 			this.menuItem6 = new System.Windows.Forms.MenuItem();
@@ -225,21 +225,21 @@ namespace PelraRo.CodeBuilder
 			// 
 			this.menuItem1.Index = 0;
 			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					  this.mnuOpen,
-																					  this.menuItem3});
+																					  this.mnuLogin,
+																					  this.mnuExit});
 			this.menuItem1.Text = "文件";
 			// 
-			// mnuOpen
+			// mnuLogin
 			// 
-			this.mnuOpen.Index = 0;
-			this.mnuOpen.Text = "登录...";
-			this.mnuOpen.Click += new System.EventHandler(this.mnuOpen_Click);
+			this.mnuLogin.Index = 0;
+			this.mnuLogin.Text = "登录...";
+			this.mnuLogin.Click += new System.EventHandler(this.mnuLogin_Click);
 			// 
-			// menuItem3
+			// mnuExit
 			// 
-			this.menuItem3.Index = 1;
-			this.menuItem3.Text = "退出";
-			this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+			this.mnuExit.Index = 1;
+			this.mnuExit.Text = "退出";
+			this.mnuExit.Click += new System.EventHandler(this.mnuExit_Click);
 			// 
 			// menuItem4
 			// 
@@ -357,7 +357,7 @@ namespace PelraRo.CodeBuilder
 			}
 		}
 
-		private void mnuOpen_Click(object sender, System.EventArgs e)
+		private void mnuLogin_Click(object sender, System.EventArgs e)
 		{
 			OpenLogin();
 		}
@@ -408,15 +408,15 @@ namespace PelraRo.CodeBuilder
 			tnRoot.Nodes.Add(tnViews);
 			foreach(System.Data.DataRow dr in dtTable.Rows)
 			{
-				TreeNode tnView = new TreeNode(dr["table_name"].ToString());
+				TreeNode tnItem = new TreeNode(dr["table_name"].ToString());
 				// Tag carries the description that GenerateCode later passes on as the table
 				// description.
-				tnView.Tag = dr["desc"].ToString();
+				tnItem.Tag = dr["desc"].ToString();
 				// Rows with any other table_type are dropped from the tree.
 				if(dr["table_type"].ToString() == "TABLE")
-					tnTables.Nodes.Add(tnView);
+					tnTables.Nodes.Add(tnItem);
 				if(dr["table_type"].ToString() == "VIEW")
-					tnViews.Nodes.Add(tnView);
+					tnViews.Nodes.Add(tnItem);
 			}
 			tp.SetToolTip(tvMain,"双击显示表或视图的详细信息");
 			tnRoot.Expand();
@@ -482,7 +482,7 @@ namespace PelraRo.CodeBuilder
 			}
 		}
 
-		private void menuItem3_Click(object sender, System.EventArgs e)
+		private void mnuExit_Click(object sender, System.EventArgs e)
 		{
 			Application.Exit();
 		}
