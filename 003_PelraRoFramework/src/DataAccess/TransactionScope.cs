@@ -8,13 +8,13 @@ namespace PelraRo.Framework.DataAccess
 	{
 		private ITransaction m_trans;
 		private bool m_ignoreTrans;
-		private bool m_isSyncTrnas;
+		private bool m_isSyncTrans;
 		
 		public TransactionScope()
 		{
 			m_trans=null;
 			m_ignoreTrans=false;
-			m_isSyncTrnas=false;
+			m_isSyncTrans=false;
 		}
 
 		protected bool IsSuppressed
@@ -22,14 +22,14 @@ namespace PelraRo.Framework.DataAccess
 			get{ return m_ignoreTrans; } 
 			set
 			{
-				if(!m_isSyncTrnas)
+				if(!m_isSyncTrans)
 					m_ignoreTrans=value;
 			}
 		}
 
 		public void SyncTrans(ITransaction trans)
 		{
-			m_isSyncTrnas=true;
+			m_isSyncTrans=true;
 			m_ignoreTrans=true;
 			m_trans=trans;
 		}

@@ -31,7 +31,7 @@ namespace PelraRo.Framework.Aop.Advices
 				// outside the transaction handling.
 				tap.IsAopTransaction = ta != null;
 				if(ta != null)
-					tap.IsoLationLevel = ta.IsoLationLevel;
+					tap.IsolationLevel = ta.IsolationLevel;
 			}
 		}
 

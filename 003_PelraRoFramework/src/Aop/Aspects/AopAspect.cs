@@ -47,10 +47,10 @@ namespace PelraRo.Framework.Aop.Aspects
 		public IMessage SyncProcessMessage(IMessage msg)
 		{
 			IMethodCallMessage cm = msg as IMethodCallMessage;
-			string mediatorName = cm.MethodName;
+			string methodName = cm.MethodName;
 
 			ProcessBeforeMessage(cm);
-			IBeforeAdvice before = FindBeforeAdvice(mediatorName);
+			IBeforeAdvice before = FindBeforeAdvice(methodName);
 			if(before != null)
 				before.BeforeAdvice(cm);
 					
@@ -61,7 +61,7 @@ namespace PelraRo.Framework.Aop.Aspects
 			// from the target travels inside that message.
 			IMethodReturnMessage rm = returnMessage as IMethodReturnMessage;
 			ProcessAfterMessage(rm);
-			IAfterAdvice after = FindAfterAdvice(mediatorName);
+			IAfterAdvice after = FindAfterAdvice(methodName);
 			if(after != null)
 				after.AfterAdvice(rm);
 			

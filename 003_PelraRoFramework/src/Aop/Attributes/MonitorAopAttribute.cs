@@ -18,9 +18,9 @@ namespace PelraRo.Framework.Aop.Attributes
 		/// </summary>
 		protected override bool GetContextOK()
 		{
-			MonitorAopProperty sap = Thread.CurrentContext.GetProperty(MonitorAopProperty.MONITOR_AOP_NAME) as
+			MonitorAopProperty property = Thread.CurrentContext.GetProperty(MonitorAopProperty.MONITOR_AOP_NAME) as
 				MonitorAopProperty;
-			return (sap != null);
+			return (property != null);
 		}
 
 		/// <summary>
@@ -28,8 +28,7 @@ namespace PelraRo.Framework.Aop.Attributes
 		/// </summary>
 		protected override AopProperty GetAopProperty(IConstructionCallMessage call)
 		{
-			MonitorAopProperty sap = new MonitorAopProperty();
-			return sap;
+			return new MonitorAopProperty();
 		}
 	}
 }

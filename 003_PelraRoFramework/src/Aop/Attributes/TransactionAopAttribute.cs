@@ -16,15 +16,14 @@ namespace PelraRo.Framework.Aop.Attributes
 		/// </summary>
 		protected override bool GetContextOK()
 		{
-			TransactionAopProperty sap = Thread.CurrentContext.GetProperty(TransactionAopProperty.TRANSACTION_AOP_NAME) as
+			TransactionAopProperty property = Thread.CurrentContext.GetProperty(TransactionAopProperty.TRANSACTION_AOP_NAME) as
 				TransactionAopProperty;
-			return (sap != null);
+			return (property != null);
 		}
 
 		protected override AopProperty GetAopProperty(IConstructionCallMessage call)
 		{
-			TransactionAopProperty sap = new TransactionAopProperty();
-			return sap;
+			return new TransactionAopProperty();
 		}
 	}
 }

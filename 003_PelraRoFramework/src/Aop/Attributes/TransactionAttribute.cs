@@ -23,7 +23,7 @@ namespace PelraRo.Framework.Aop.Attributes
 			this.m_level = level;
 		}
 
-		public IsolationLevelEnum IsoLationLevel
+		public IsolationLevelEnum IsolationLevel
 		{
 			get {return this.m_level;}
 			set {this.m_level = value;}

@@ -71,8 +71,7 @@ namespace PelraRo.Framework.Aop.Properties
 		/// </summary>
 		public IMessageSink GetServerContextSink(IMessageSink nextSink) 
 		{
-			 AopAspect sap = (AopAspect)this.CreateAopAspect(nextSink);			
-			return sap;
+			return this.CreateAopAspect(nextSink);
 		}
 		#endregion
 	}

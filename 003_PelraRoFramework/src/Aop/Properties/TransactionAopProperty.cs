@@ -38,7 +38,7 @@ namespace PelraRo.Framework.Aop.Properties
         /// <summary>
         /// 事务级别
         /// </summary>
-		public IsolationLevelEnum IsoLationLevel 
+		public IsolationLevelEnum IsolationLevel 
 		{
 			get {return this.m_level;}
 			set {this.m_level = value;}
