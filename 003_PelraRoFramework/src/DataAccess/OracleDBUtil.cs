@@ -19,16 +19,16 @@ namespace PelraRo.Framework.DataAccess
     internal sealed class OracleDBUtil
         : IDBUtil, ITransaction, IDisposable
     {
-        private OracleConnection m_oleConn = null;
-        private OracleTransaction m_oleTrans = null;
+        private OracleConnection m_conn = null;
+        private OracleTransaction m_trans = null;
         private string m_connection = string.Empty;
         
         private bool disposed = false;
 
         public OracleDBUtil(string connection)
         {
-            m_oleConn = null;
-            m_oleTrans = null;
+            m_conn = null;
+            m_trans = null;
             m_connection = connection;
 
             disposed = false;
@@ -91,18 +91,18 @@ namespace PelraRo.Framework.DataAccess
                 // A null connection means no transaction is open, so this call opens its own
                 // connection and closes it in the finally block. A non-null connection belongs to
                 // BeginTransaction and is left open for Commit or Rollback.
-                if (m_oleConn == null)
+                if (m_conn == null)
                 {
                     isTrans = false;
-                    m_oleConn = this.OpenConnection();
+                    m_conn = this.OpenConnection();
 
-                    cmd.Connection = m_oleConn;
+                    cmd.Connection = m_conn;
                 }
                 else
                 {
                     isTrans = true;
-                    cmd.Connection = m_oleConn;
-                    cmd.Transaction = m_oleTrans;
+                    cmd.Connection = m_conn;
+                    cmd.Transaction = m_trans;
                 }
 
                 cmd.CommandText = sql;
@@ -140,10 +140,10 @@ namespace PelraRo.Framework.DataAccess
             {
                 // The shared connection is closed only when this call opened it. Closing it during
                 // a transaction would end the transaction's work before Commit.
-                if (!isTrans && m_oleConn != null)
+                if (!isTrans && m_conn != null)
                 {
-                    m_oleConn.Close();
-                    m_oleConn = null;
+                    m_conn.Close();
+                    m_conn = null;
                 }
 
                 if (cmd != null)
@@ -189,18 +189,18 @@ namespace PelraRo.Framework.DataAccess
             {
                 cmd = new OracleCommand();
 
-                if (m_oleConn == null)
+                if (m_conn == null)
                 {
                     isTrans = false;
-                    m_oleConn = this.OpenConnection();
+                    m_conn = this.OpenConnection();
 
-                    cmd.Connection = m_oleConn;
+                    cmd.Connection = m_conn;
                 }
                 else
                 {
                     isTrans = true;
-                    cmd.Connection = m_oleConn;
-                    cmd.Transaction = m_oleTrans;
+                    cmd.Connection = m_conn;
+                    cmd.Transaction = m_trans;
                 }
 
                 cmd.CommandText = sql;
@@ -234,10 +234,10 @@ namespace PelraRo.Framework.DataAccess
             }
             finally
             {
-                if (!isTrans && m_oleConn != null)
+                if (!isTrans && m_conn != null)
                 {
-                    m_oleConn.Close();
-                    m_oleConn = null;
+                    m_conn.Close();
+                    m_conn = null;
                 }
 
                 if (cmd != null)
@@ -278,18 +278,18 @@ namespace PelraRo.Framework.DataAccess
             {
                 cmd = new OracleCommand();
 
-                if (m_oleConn == null)
+                if (m_conn == null)
                 {
                     isTrans = false;
-                    m_oleConn = this.OpenConnection();
+                    m_conn = this.OpenConnection();
 
-                    cmd.Connection = m_oleConn;
+                    cmd.Connection = m_conn;
                 }
                 else
                 {
                     isTrans = true;
-                    cmd.Connection = m_oleConn;
-                    cmd.Transaction = m_oleTrans;
+                    cmd.Connection = m_conn;
+                    cmd.Transaction = m_trans;
                 }
 
                 cmd.CommandText = sql;
@@ -316,10 +316,10 @@ namespace PelraRo.Framework.DataAccess
             }
             finally
             {
-                if (!isTrans && m_oleConn != null)
+                if (!isTrans && m_conn != null)
                 {
-                    m_oleConn.Close();
-                    m_oleConn = null;
+                    m_conn.Close();
+                    m_conn = null;
                 }
 
                 if (cmd != null)
@@ -347,10 +347,10 @@ namespace PelraRo.Framework.DataAccess
         public DataTable GetDataTable(string sql, ref ParameterEntities parameters, int pageIndex, int pageSize)
         {
             // Page numbers start at 1, so rows 1..N of the inner query are skipped before the
-            // page. Example: pageIndex 3, pageSize 10 gives index1 20 and index2 30, keeping
-            // ROWNUM 21 through 30. A pageIndex of 0 or less makes index1 negative.
-            int index1 = pageSize * (pageIndex - 1);
-            int index2 = index1 + pageSize;
+            // page. Example: pageIndex 3, pageSize 10 gives lowerBound 20 and upperBound 30,
+            // keeping ROWNUM 21 through 30. A pageIndex of 0 or less makes lowerBound negative.
+            int lowerBound = pageSize * (pageIndex - 1);
+            int upperBound = lowerBound + pageSize;
 			// ROWNUM is assigned before the outer filter runs, so the upper bound is applied
 			// inside and the lower bound outside on the aliased column R. Filtering "rownum > n"
 			// directly would never match any row.
@@ -366,7 +366,7 @@ namespace PelraRo.Framework.DataAccess
 								 WHERE R>{2}";
             // The caller's query text is placed into the wrapper verbatim, so it must be a
             // complete SELECT with its own ORDER BY if the page order matters.
-            sql = string.Format(strSql, sql, index2,index1);
+            sql = string.Format(strSql, sql, upperBound,lowerBound);
             return this.GetDataTable(sql, CommandTypeEnum.Text, ref parameters);
         }
 
@@ -389,18 +389,18 @@ namespace PelraRo.Framework.DataAccess
                 endRecord = beginRecord + pageSize - 1;
                 cmd = new OracleCommand();
 
-                if (m_oleConn == null)
+                if (m_conn == null)
                 {
                     isTrans = false;
-                    m_oleConn = this.OpenConnection();
+                    m_conn = this.OpenConnection();
 
-                    cmd.Connection = m_oleConn;
+                    cmd.Connection = m_conn;
                 }
                 else
                 {
                     isTrans = true;
-                    cmd.Connection = m_oleConn;
-                    cmd.Transaction = m_oleTrans;
+                    cmd.Connection = m_conn;
+                    cmd.Transaction = m_trans;
                 }
 
                 cmd.CommandText = sql;
@@ -447,10 +447,10 @@ namespace PelraRo.Framework.DataAccess
                     reader = null;
                 }
 
-                if (!isTrans && m_oleConn != null)
+                if (!isTrans && m_conn != null)
                 {
-                    m_oleConn.Close();
-                    m_oleConn = null;
+                    m_conn.Close();
+                    m_conn = null;
                 }
 
                 if (cmd != null)
@@ -471,8 +471,8 @@ namespace PelraRo.Framework.DataAccess
         /// </summary>
         public void BeginTransaction(IsolationLevelEnum level)
         {
-            if (m_oleConn == null)
-                m_oleConn = this.OpenConnection();
+            if (m_conn == null)
+                m_conn = this.OpenConnection();
             else
             {
                 Error error = new Error("已打开的连接不能被再次找开！");
@@ -481,14 +481,14 @@ namespace PelraRo.Framework.DataAccess
 
             try
             {
-                m_oleTrans = m_oleConn.BeginTransaction(Converter.GetIsolationLevel(level));
+                m_trans = m_conn.BeginTransaction(Converter.GetIsolationLevel(level));
             }
             catch (Exception exp)
             {
                 // The connection opened above is released, so later calls do not take it for a
                 // transaction's.
-                m_oleConn.Close();
-                m_oleConn = null;
+                m_conn.Close();
+                m_conn = null;
                 Error error = new Error(exp.Message, m_connection, exp);
                 ErrorHandler.ThrowTechError(error);
             }
@@ -502,10 +502,10 @@ namespace PelraRo.Framework.DataAccess
         {
             try
             {
-                if (m_oleTrans != null)
+                if (m_trans != null)
                 {
-                    m_oleTrans.Commit();
-                    m_oleTrans = null;
+                    m_trans.Commit();
+                    m_trans = null;
                 }
             }
             catch (Exception exp)
@@ -515,10 +515,10 @@ namespace PelraRo.Framework.DataAccess
             }
             finally
             {
-                if (m_oleConn != null)
+                if (m_conn != null)
                 {
-                    m_oleConn.Close();
-                    m_oleConn = null;
+                    m_conn.Close();
+                    m_conn = null;
                 }
             }
         }
@@ -530,10 +530,10 @@ namespace PelraRo.Framework.DataAccess
         {
             try
             {
-                if (m_oleTrans != null)
+                if (m_trans != null)
                 {
-                    m_oleTrans.Rollback();
-                    m_oleTrans = null;
+                    m_trans.Rollback();
+                    m_trans = null;
                 }
             }
             catch (Exception exp)
@@ -543,10 +543,10 @@ namespace PelraRo.Framework.DataAccess
             }
             finally
             {
-                if (m_oleConn != null)
+                if (m_conn != null)
                 {
-                    m_oleConn.Close();
-                    m_oleConn = null;
+                    m_conn.Close();
+                    m_conn = null;
                 }
             }
         }
@@ -573,13 +573,13 @@ namespace PelraRo.Framework.DataAccess
             {
                 if (disposing)
                 {
-                    if (m_oleConn != null)
+                    if (m_conn != null)
                     {
-                        m_oleConn.Dispose();
-                        m_oleConn = null;
+                        m_conn.Dispose();
+                        m_conn = null;
                     }
 
-                    m_oleTrans = null;
+                    m_trans = null;
                 }
             }
             disposed = true;

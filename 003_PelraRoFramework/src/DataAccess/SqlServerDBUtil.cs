@@ -19,8 +19,8 @@ namespace PelraRo.Framework.DataAccess {
 		/// 构造函数
 		/// </summary>
 		public SqlServerDBUtil(string connection) {
-			m_oleConn = null;
-			m_oleTrans = null;
+			m_conn = null;
+			m_trans = null;
 			m_connection = connection;
 			disposed = false;
 		}
@@ -98,14 +98,14 @@ namespace PelraRo.Framework.DataAccess {
 				// connection and closes it in finally. A connection that is already set belongs to
 				// BeginTransaction, so the command joins that transaction and the connection is
 				// left open.
-				if(m_oleConn == null) {
+				if(m_conn == null) {
 					isTransaction = false;
-					m_oleConn = OpenConnection();
-					sqlCmd.Connection = m_oleConn;
+					m_conn = OpenConnection();
+					sqlCmd.Connection = m_conn;
 				} else {
 					isTransaction = true;
-					sqlCmd.Connection = m_oleConn;
-					sqlCmd.Transaction = m_oleTrans;
+					sqlCmd.Connection = m_conn;
+					sqlCmd.Transaction = m_trans;
 				}
 				sqlCmd.CommandText = sql;
 				sqlCmd.CommandType = Converter.GetCommandType(cmdType);
@@ -134,9 +134,9 @@ namespace PelraRo.Framework.DataAccess {
 				// Only a connection this call opened is closed here. Closing a transaction's
 				// connection would end the transaction before Commit or Rollback runs.
 				if(!isTransaction) {
-					if(m_oleConn != null) {
-						m_oleConn.Close();
-						m_oleConn = null;
+					if(m_conn != null) {
+						m_conn.Close();
+						m_conn = null;
 					}
 				}
 				if(sqlCmd != null) {
@@ -196,14 +196,14 @@ namespace PelraRo.Framework.DataAccess {
 			SqlParameter sqlPara = null;
 			try {
 				sqlCmd = new SqlCommand();
-				if(m_oleConn == null) {
+				if(m_conn == null) {
 					isTransaction = false;
-					m_oleConn = OpenConnection();
-					sqlCmd.Connection = m_oleConn;
+					m_conn = OpenConnection();
+					sqlCmd.Connection = m_conn;
 				} else {
 					isTransaction = true;
-					sqlCmd.Connection = m_oleConn;
-					sqlCmd.Transaction = m_oleTrans;
+					sqlCmd.Connection = m_conn;
+					sqlCmd.Transaction = m_trans;
 				}
 				sqlCmd.CommandText = sql;
 				sqlCmd.CommandType = Converter.GetCommandType(cmdType);
@@ -228,9 +228,9 @@ namespace PelraRo.Framework.DataAccess {
 				ErrorHandler.ThrowTechError(err);
 			} finally {
 				if(!isTransaction) {
-					if(m_oleConn != null) {
-						m_oleConn.Close();
-						m_oleConn = null;
+					if(m_conn != null) {
+						m_conn.Close();
+						m_conn = null;
 					}
 				}
 				if(sqlCmd != null) {
@@ -274,14 +274,14 @@ namespace PelraRo.Framework.DataAccess {
 			SqlCommand sqlCmd = null;
 			try {
 				sqlCmd = new SqlCommand();
-				if(m_oleConn == null) {
+				if(m_conn == null) {
 					isTransaction = false;
-					m_oleConn = OpenConnection();
-					sqlCmd.Connection = m_oleConn;
+					m_conn = OpenConnection();
+					sqlCmd.Connection = m_conn;
 				} else {
 					isTransaction = true;
-					sqlCmd.Connection = m_oleConn;
-					sqlCmd.Transaction = m_oleTrans;
+					sqlCmd.Connection = m_conn;
+					sqlCmd.Transaction = m_trans;
 				}
 				sqlCmd.CommandText = sql;
 				sqlCmd.CommandType = Converter.GetCommandType(cmdType);
@@ -294,9 +294,9 @@ namespace PelraRo.Framework.DataAccess {
 				ErrorHandler.ThrowTechError(err);
 			} finally {
 				if(!isTransaction) {
-					if(m_oleConn != null) {
-						m_oleConn.Close();
-						m_oleConn = null;
+					if(m_conn != null) {
+						m_conn.Close();
+						m_conn = null;
 					}
 				}
 				if(sqlCmd != null) {
@@ -349,17 +349,17 @@ namespace PelraRo.Framework.DataAccess {
 				// so rows 21 to 30 of the result are kept. The whole result up to the end of the
 				// page is still read from the server, and earlier rows are only skipped on the
 				// client.
-				startRow = (int)(pageSize *(pageIndex -1));
-				endRow = (int)(startRow + pageSize - 1);
+				startRow = pageSize *(pageIndex -1);
+				endRow = startRow + pageSize - 1;
 				sqlCmd = new SqlCommand();
-				if(m_oleConn == null) {
+				if(m_conn == null) {
 					isTransaction = false;
-					m_oleConn = OpenConnection();
-					sqlCmd.Connection = m_oleConn;
+					m_conn = OpenConnection();
+					sqlCmd.Connection = m_conn;
 				} else {
 					isTransaction = true;
-					sqlCmd.Connection = m_oleConn;
-					sqlCmd.Transaction = m_oleTrans;
+					sqlCmd.Connection = m_conn;
+					sqlCmd.Transaction = m_trans;
 				}
 				sqlCmd.CommandText = sql;
 				sqlCmd.CommandType = Converter.GetCommandType(cmdType);
@@ -398,9 +398,9 @@ namespace PelraRo.Framework.DataAccess {
 					sqlReader = null;
 				}
 				if(!isTransaction) {
-					if(m_oleConn != null) {
-						m_oleConn.Close();
-						m_oleConn = null;
+					if(m_conn != null) {
+						m_conn.Close();
+						m_conn = null;
 					}
 				}
 				if(sqlCmd != null) {
@@ -437,19 +437,19 @@ namespace PelraRo.Framework.DataAccess {
 			// A single connection field holds both per-call and transaction state, so only one
 			// transaction can be open at a time, and this method must not be called while another
 			// one is active.
-			if(m_oleConn == null) {
-				m_oleConn = OpenConnection();
+			if(m_conn == null) {
+				m_conn = OpenConnection();
 			} else {
 				Error err = new Error("已打开的连接不能被再次找开！");
 				ErrorHandler.ThrowTechError(err);
 			}
 			try {
-				m_oleTrans = m_oleConn.BeginTransaction(Converter.GetIsolationLevel(level));
+				m_trans = m_conn.BeginTransaction(Converter.GetIsolationLevel(level));
 			} catch(Exception e) {
 				// The connection opened above is released, so later calls do not take it for a
 				// transaction's.
-				m_oleConn.Close();
-				m_oleConn = null;
+				m_conn.Close();
+				m_conn = null;
 				Error err = new Error(e.Message,m_connection,e);
 				ErrorHandler.ThrowTechError(err);
 			}
@@ -461,9 +461,9 @@ namespace PelraRo.Framework.DataAccess {
 		public void Commit() {
 			try {
 				// When no transaction is active, Commit only closes and clears the connection.
-				if(m_oleTrans != null) {
-					m_oleTrans.Commit();
-					m_oleTrans = null;
+				if(m_trans != null) {
+					m_trans.Commit();
+					m_trans = null;
 				}
 			} catch(Exception e) {
 				Error err = new Error(e.Message, m_connection,e);
@@ -471,9 +471,9 @@ namespace PelraRo.Framework.DataAccess {
 			} finally {
 				// The connection is closed whether or not the commit succeeded, which returns the
 				// object to its per-call mode for later commands.
-				if(m_oleConn != null) {
-					m_oleConn.Close();
-					m_oleConn = null;
+				if(m_conn != null) {
+					m_conn.Close();
+					m_conn = null;
 				}
 			}
 		}
@@ -483,9 +483,9 @@ namespace PelraRo.Framework.DataAccess {
 		/// </summary>
 		public void Rollback() {
 			try {
-				if(m_oleTrans != null) {
-					m_oleTrans.Rollback();
-					m_oleTrans = null;
+				if(m_trans != null) {
+					m_trans.Rollback();
+					m_trans = null;
 				}
 			} catch(Exception e) {
 				Error err = new Error(e.Message, m_connection,e);
@@ -493,9 +493,9 @@ namespace PelraRo.Framework.DataAccess {
 			} finally {
 				// As in Commit, the connection is always released, so the object can start a new
 				// transaction later.
-				if(m_oleConn != null) {
-					m_oleConn.Close();
-					m_oleConn = null;
+				if(m_conn != null) {
+					m_conn.Close();
+					m_conn = null;
 				}
 			}
 		}
@@ -521,11 +521,11 @@ namespace PelraRo.Framework.DataAccess {
 					// Disposing the connection also ends any open transaction on it, and SQL
 					// Server rolls back the uncommitted work. That is why the transaction field is
 					// only set to null here.
-					if(m_oleConn != null) {
-						m_oleConn.Dispose();
-						m_oleConn = null;
+					if(m_conn != null) {
+						m_conn.Dispose();
+						m_conn = null;
 					}
-					m_oleTrans = null;
+					m_trans = null;
 				}
 			}
 			// Any later call to Dispose does nothing. The fields are already null, so the object
@@ -536,9 +536,9 @@ namespace PelraRo.Framework.DataAccess {
 
 		#region Private Elements 私有成员变量
 		/// <summary> 连接 </summary>
-		private SqlConnection m_oleConn = null;
+		private SqlConnection m_conn = null;
 		/// <summary> 事务 </summary>
-		private SqlTransaction m_oleTrans = null;
+		private SqlTransaction m_trans = null;
 		/// <summary> 数据库连接串 </summary>
 		private string m_connection = string.Empty;
 		/// <summary> 释放对象变量 </summary>
