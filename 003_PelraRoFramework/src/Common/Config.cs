@@ -36,7 +36,7 @@ namespace PelraRo.Framework.Common
 
 		public static string DBConnection
 		{
-			get { return ConfigurationSettings.AppSettings["DBConnection"].ToString();}
+			get { return ConfigurationSettings.AppSettings["DBConnection"];}
 		}
 
 		public static bool ShowErrors
@@ -67,7 +67,7 @@ namespace PelraRo.Framework.Common
 		{
 			get 
 			{
-				string name =  ConfigurationSettings.AppSettings["LogFile"].ToString();
+				string name =  ConfigurationSettings.AppSettings["LogFile"];
 				// An empty setting falls back to a fixed default path.
 				if (name.Length <= 0)
 					name = @"c:\log.txt";
@@ -80,7 +80,7 @@ namespace PelraRo.Framework.Common
 		{
 			get
 			{
-				string  size = ConfigurationSettings.AppSettings["LogMaxSize"].ToString();
+				string  size = ConfigurationSettings.AppSettings["LogMaxSize"];
 				if (size.Length <= 0)
 					size = "10M";
 			

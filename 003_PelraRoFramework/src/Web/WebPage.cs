@@ -64,8 +64,8 @@ namespace PelraRo.Framework.Web
 		private static string GetAppPath()
 		{
 			string appPath = "";
-			System.Web.HttpContext browser = System.Web.HttpContext.Current;
-			Uri url = browser.Request.Url ;
+			System.Web.HttpContext context = System.Web.HttpContext.Current;
+			Uri url = context.Request.Url ;
 			if (url.IsDefaultPort==true)
 			{
 				appPath = appPath + url.Scheme + "://" + url.Host ; 
@@ -75,7 +75,7 @@ namespace PelraRo.Framework.Web
 				appPath = appPath + url.Scheme + "://" + url.Host + ":" + url.Port.ToString() ;
 			}
 			// The root application's path "/" adds no slash: callers append "/...".
-			appPath = appPath + browser.Request.ApplicationPath.TrimEnd('/') ;
+			appPath = appPath + context.Request.ApplicationPath.TrimEnd('/') ;
             
 			return appPath;
 		}
@@ -148,7 +148,7 @@ namespace PelraRo.Framework.Web
 				    Response.Write("<HTML><HEAD><TITLE>错误</TITLE></HEAD><meta http-equiv=\"Content-Type\" content=\"text/html; charset=big5\">"); 
                     Response.Write("<BODY>");
                     Response.Write("<P><B>信息提示：</B></P>");
-                    Response.Write("" + HttpUtility.HtmlEncode(err.Message) + "" + "<BR>");
+                    Response.Write(HttpUtility.HtmlEncode(err.Message) + "<BR>");
               		Response.Write("</BODY>");
                     Response.End(); 
                 }                    

@@ -186,7 +186,7 @@ namespace PelraRo.Framework.Common.Entities
 
             Type dataType;
             string fieldName = "";	
-            BaseEntity tmpRow;
+            BaseEntity entity;
             PropertyInfo[] pi;
             ORMapingAttribute orMaping;
             object obj = null;
@@ -195,11 +195,11 @@ namespace PelraRo.Framework.Common.Entities
 
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                tmpRow = (BaseEntity)Activator.CreateInstance(this.ID.GetType());
+                entity = (BaseEntity)Activator.CreateInstance(this.ID.GetType());
 
-                this.AddEntity(tmpRow);
+                this.AddEntity(entity);
 
-                dataType=tmpRow.GetType();
+                dataType=entity.GetType();
 
                 // Only properties declared on the entity type itself are filled; inherited ones
                 // are skipped.
@@ -221,7 +221,7 @@ namespace PelraRo.Framework.Common.Entities
                     // keep their default.
                     if (table.Columns.Contains(fieldName))
                     {
-                        obj = (object)table.Rows[i][fieldName];
+                        obj = table.Rows[i][fieldName];
 
                         // DBNull is set as null on the property.
                         if (obj == DBNull.Value) 

@@ -15,7 +15,7 @@ namespace PelraRo.Framework.Extension.Organization
 	/// </summary>
 	public class DeptUserBLL : TransactionScope
 	{
-		public PelraRo.Framework.Extension.Organization.DeptUserEntity GetEntity(string deptuserID)
+		public DeptUserEntity GetEntity(string deptuserID)
 		{
 			DeptUserDAL dal = new DeptUserDAL();
 			DeptUserEntity deptuser = new DeptUserEntity();
@@ -60,7 +60,7 @@ namespace PelraRo.Framework.Extension.Organization
 			return count;
 		}
 
-		public PelraRo.Framework.Extension.Organization.DeptUserEntities GetEntities(QueryEntity query)
+		public DeptUserEntities GetEntities(QueryEntity query)
 		{
 			DeptUserDAL dal = new DeptUserDAL();
 			DeptUserEntity deptuser = new DeptUserEntity();

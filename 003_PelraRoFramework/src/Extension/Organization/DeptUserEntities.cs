@@ -17,7 +17,7 @@ namespace PelraRo.Framework.Extension.Organization
 			ID = new DeptUserEntity();
 		}
 
-		public PelraRo.Framework.Extension.Organization.DeptUserEntity this[int index]
+		public DeptUserEntity this[int index]
 		{
 			get
 			{
@@ -30,7 +30,7 @@ namespace PelraRo.Framework.Extension.Organization
 			}
 		}
 
-		public PelraRo.Framework.Extension.Organization.DeptUserEntity GetItem(int index)
+		public DeptUserEntity GetItem(int index)
 		{
 			return  (DeptUserEntity)GetEntity(index);
 		}

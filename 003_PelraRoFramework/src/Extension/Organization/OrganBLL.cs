@@ -14,7 +14,7 @@ namespace PelraRo.Framework.Extension.Organization
 	/// </summary>
 	public class OrganBLL :TransactionScope
 	{
-		public PelraRo.Framework.Extension.Organization.OrganEntity GetEntity(string organID)
+		public OrganEntity GetEntity(string organID)
 		{
 			OrganDAL dal = new OrganDAL();
 			OrganEntity organ = new OrganEntity();
@@ -52,7 +52,7 @@ namespace PelraRo.Framework.Extension.Organization
 			return count;
 		}
 
-		public PelraRo.Framework.Extension.Organization.OrganEntities GetEntities(QueryEntity query)
+		public OrganEntities GetEntities(QueryEntity query)
 		{
 			OrganDAL dal = new OrganDAL();
 			OrganEntity organ = new OrganEntity();

@@ -16,7 +16,7 @@ namespace PelraRo.Framework.Extension.Organization
 			ID = new OrganEntity();
 		}
 
-		public PelraRo.Framework.Extension.Organization.OrganEntity this[int index]
+		public OrganEntity this[int index]
 		{
 			get
 			{
@@ -29,7 +29,7 @@ namespace PelraRo.Framework.Extension.Organization
 			}
 		}
 
-		public PelraRo.Framework.Extension.Organization.OrganEntity GetItem(int index)
+		public OrganEntity GetItem(int index)
 		{
 			return  (OrganEntity)GetEntity(index);
 		}

@@ -14,7 +14,7 @@ namespace PelraRo.Framework.Extension.Organization
 	/// </summary>
 	public class RoleBLL : TransactionScope
 	{
-		public PelraRo.Framework.Extension.Organization.RoleEntity GetEntity(string roleID)
+		public RoleEntity GetEntity(string roleID)
 		{
 			RoleDAL dal = new RoleDAL();
 			RoleEntity role = new RoleEntity();
@@ -54,7 +54,7 @@ namespace PelraRo.Framework.Extension.Organization
 			return count;
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleEntities GetEntities(QueryEntity query)
+		public RoleEntities GetEntities(QueryEntity query)
 		{
 			RoleDAL dal = new RoleDAL();
 			RoleEntity role = new RoleEntity();

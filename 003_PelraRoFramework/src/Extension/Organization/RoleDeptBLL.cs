@@ -13,7 +13,7 @@ namespace PelraRo.Framework.Extension.Organization
 	/// </summary>
 	public class RoleDeptBLL:TransactionScope
 	{
-		public PelraRo.Framework.Extension.Organization.RoleDeptEntity GetEntity(string roledeptID)
+		public RoleDeptEntity GetEntity(string roledeptID)
 		{
 			RoleDeptDAL dal = new RoleDeptDAL();
 			RoleDeptEntity roledept = new RoleDeptEntity();
@@ -53,7 +53,7 @@ namespace PelraRo.Framework.Extension.Organization
 			return count;
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleDeptEntities GetEntities(QueryEntity query)
+		public RoleDeptEntities GetEntities(QueryEntity query)
 		{
 			RoleDeptDAL dal = new RoleDeptDAL();
 			RoleDeptEntity roledept = new RoleDeptEntity();

@@ -16,7 +16,7 @@ namespace PelraRo.Framework.Extension.Organization
 			ID = new RoleDeptEntity();
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleDeptEntity this[int index]
+		public RoleDeptEntity this[int index]
 		{
 			get
 			{
@@ -29,7 +29,7 @@ namespace PelraRo.Framework.Extension.Organization
 			}
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleDeptEntity GetItem(int index)
+		public RoleDeptEntity GetItem(int index)
 		{
 			return  (RoleDeptEntity)GetEntity(index);
 		}

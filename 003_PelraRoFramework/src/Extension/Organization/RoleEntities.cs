@@ -16,7 +16,7 @@ namespace PelraRo.Framework.Extension.Organization
 			ID = new RoleEntity();
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleEntity this[int index]
+		public RoleEntity this[int index]
 		{
 			get
 			{
@@ -29,7 +29,7 @@ namespace PelraRo.Framework.Extension.Organization
 			}
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleEntity GetItem(int index)
+		public RoleEntity GetItem(int index)
 		{
 			return  (RoleEntity)GetEntity(index);
 		}

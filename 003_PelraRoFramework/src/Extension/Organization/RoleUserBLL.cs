@@ -13,7 +13,7 @@ namespace PelraRo.Framework.Extension.Organization
 	/// </summary>
 	public class RoleUserBLL : TransactionScope
 	{
-		public PelraRo.Framework.Extension.Organization.RoleUserEntity GetEntity(string roleuserID)
+		public RoleUserEntity GetEntity(string roleuserID)
 		{
 			RoleUserDAL dal = new RoleUserDAL();
 			RoleUserEntity roleuser = new RoleUserEntity();
@@ -52,7 +52,7 @@ namespace PelraRo.Framework.Extension.Organization
 			return count;
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleUserEntities GetEntities(QueryEntity query)
+		public RoleUserEntities GetEntities(QueryEntity query)
 		{
 			RoleUserDAL dal = new RoleUserDAL();
 			RoleUserEntity roleuser = new RoleUserEntity();

@@ -16,7 +16,7 @@ namespace PelraRo.Framework.Extension.Organization
 			ID = new RoleUserEntity();
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleUserEntity this[int index]
+		public RoleUserEntity this[int index]
 		{
 			get
 			{
@@ -29,7 +29,7 @@ namespace PelraRo.Framework.Extension.Organization
 			}
 		}
 
-		public PelraRo.Framework.Extension.Organization.RoleUserEntity GetItem(int index)
+		public RoleUserEntity GetItem(int index)
 		{
 			return  (RoleUserEntity)GetEntity(index);
 		}
