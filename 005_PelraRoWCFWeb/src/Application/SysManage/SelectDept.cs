@@ -74,7 +74,7 @@ namespace PelraRo.WCF.Web.Application.SysManage
 			// 查询数据
 			DeptEntities entities = bllDept.GetDepts(GetQuery());
 			// 数据绑定
-			return (DataTable)entities.ConvertTo();
+			return entities.ConvertTo();
 		}
 
 		// 取得查询条件

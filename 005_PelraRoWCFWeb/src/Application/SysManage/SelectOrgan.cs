@@ -70,7 +70,7 @@ namespace PelraRo.WCF.Web.Application.SysManage
 			// 查询数据
 			OrganEntities entities = bllOrgan.GetEntities(GetQuery());
 			// 数据绑定
-			return (DataTable)entities.ConvertTo();
+			return entities.ConvertTo();
 		}
 
 		// 取得查询条件

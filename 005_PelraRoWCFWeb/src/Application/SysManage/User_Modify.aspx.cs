@@ -39,7 +39,7 @@ namespace PelraRo.WCF.Web.Application.SysManage
 		/// </summary>
 		private void InitializeComponent()
 		{    
-			this.btnSave.ServerClick += new System.EventHandler(this.btnAdd_ServerClick);
+			this.btnSave.ServerClick += new System.EventHandler(this.btnSave_ServerClick);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
@@ -71,7 +71,7 @@ namespace PelraRo.WCF.Web.Application.SysManage
 			}
 		}
 	
-		private void btnAdd_ServerClick(object sender, System.EventArgs e)
+		private void btnSave_ServerClick(object sender, System.EventArgs e)
 		{
 		  try 
 		  {

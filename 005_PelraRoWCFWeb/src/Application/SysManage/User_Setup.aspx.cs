@@ -121,10 +121,10 @@ namespace PelraRo.WCF.Web.Application.SysManage
 		/// </summary>
 		private void btnDelete_ServerClick(object sender, System.EventArgs e)
 		{
-			string _id = Request.Form["chkSelect"];
-			string[] id = _id == null ? new string[0] : _id.Split(',');
+			string selected = Request.Form["chkSelect"];
+			string[] ids = selected == null ? new string[0] : selected.Split(',');
 			UserBLL bll = new UserBLL();
-			foreach (string item in id)
+			foreach (string item in ids)
 			{
 				bll.Delete(item);
 			
