@@ -3,14 +3,14 @@
 #
 #   bash build/start-codebuilder.sh
 #
-# Builds 002_PelraRoCodeBuilder, starts the database stand-in (stubs/db/start-db.sh: MariaDB with
+# Builds src/PelraRo.CodeBuilder, starts the database stand-in (stubs/db/start-db.sh: MariaDB with
 # the Oracle catalog views) and runs the program. Where there is no display ($DISPLAY unset) it
 # runs under xvfb-run. Log in with the kind Oracle, database pelraro, user pelraro, password
 # pelraro. PELRARO_DB_HOST / PELRARO_DB_PORT are handed on to the Oracle client stand-in.
 set -euo pipefail
 
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
-PROJ="$ROOT/002_PelraRoCodeBuilder"
+PROJ="$ROOT/src/PelraRo.CodeBuilder"
 EXE="$PROJ/bin/Debug/PelraRo.CodeBuilder.exe"
 
 dotnet build "$PROJ/PelraRo.CodeBuilder.csproj" -nologo -v q
