@@ -63,7 +63,7 @@ CREATE USER IF NOT EXISTS 'pelraro'@'127.0.0.1' IDENTIFIED BY 'pelraro';
 CREATE USER IF NOT EXISTS 'pelraro'@'localhost' IDENTIFIED BY 'pelraro';
 GRANT ALL ON pelraro.* TO 'pelraro'@'127.0.0.1', 'pelraro'@'localhost';
 SQL
-client pelraro < "$ROOT/003_PelraRoFramework/sql/schema.sql"
+client pelraro < "$ROOT/src/PelraRo.Framework/sql/schema.sql"
 client < "$ROOT/stubs/db/oracle_catalog.sql"
 for view in user_tables user_views user_tab_columns user_constraints user_cons_columns user_col_comments; do
 	echo "GRANT SELECT ON sys.$view TO 'pelraro'@'127.0.0.1', 'pelraro'@'localhost';"
