@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts the site (005_PelraRoWCFWeb): builds it (its bin/ gets the framework, the web controls,
+# Starts the site (src/PelraRo.WCF.Web): builds it (its bin/ gets the framework, the web controls,
 # the Oracle client stand-in and MySqlConnector), starts the database stand-in
 # (stubs/db/start-db.sh), serves the site with fastcgi-mono-server4 behind nginx on
 # 127.0.0.1:${PELRARO_SITE_PORT:-8080} (build/serve.sh) and prints its URL as the last line.
@@ -9,7 +9,7 @@
 set -euo pipefail
 
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
-SITE="$ROOT/005_PelraRoWCFWeb"
+SITE="$ROOT/src/PelraRo.WCF.Web"
 PORT="${PELRARO_SITE_PORT:-8080}"
 
 if [ "${1:-}" = "--stop" ]; then

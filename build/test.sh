@@ -2,7 +2,7 @@
 # Builds every part, starts the database stand-in (stubs/db), the site and the web controls
 # example, and runs all tests (under Xvfb where there is no display, for the code builder's
 # forms). The database, the site and the example are left running; stop them with:
-# bash build/serve.sh --stop 005_PelraRoWCFWeb; bash build/serve.sh --stop examples/WebControls; bash stubs/db/stop-db.sh
+# bash build/serve.sh --stop src/PelraRo.WCF.Web; bash build/serve.sh --stop examples/WebControls; bash stubs/db/stop-db.sh
 set -euo pipefail
 
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"

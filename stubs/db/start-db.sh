@@ -2,7 +2,7 @@
 # Stand-in for the Oracle database server: sets up (first time) and starts Debian's MariaDB with
 # its own data folder under .run/mariadb, bound to 127.0.0.1 on port PELRARO_DB_PORT (default
 # 3307); creates database pelraro and user pelraro/pelraro; loads the framework's schema, the
-# Oracle catalog views (oracle_catalog.sql) and 005_PelraRoWCFWeb/sql/*.sql. Safe to run again:
+# Oracle catalog views (oracle_catalog.sql) and src/PelraRo.WCF.Web/sql/*.sql. Safe to run again:
 # a running server is left running and the loads only add what is missing.
 # The Oracle client stand-in (stubs/OracleClient) connects to it. Stop it with stop-db.sh.
 set -euo pipefail
@@ -68,7 +68,7 @@ client < "$ROOT/stubs/db/oracle_catalog.sql"
 for view in user_tables user_views user_tab_columns user_constraints user_cons_columns user_col_comments; do
 	echo "GRANT SELECT ON sys.$view TO 'pelraro'@'127.0.0.1', 'pelraro'@'localhost';"
 done | client
-for f in "$ROOT"/005_PelraRoWCFWeb/sql/*.sql; do
+for f in "$ROOT"/src/PelraRo.WCF.Web/sql/*.sql; do
 	[ -e "$f" ] || continue
 	client pelraro < "$f"
 done
